@@ -1,0 +1,163 @@
+using System;
+
+using Belnelia.HYSYS;
+using CommonHelper;
+using HYSYSObjects;
+using HYSYSObjects.UnitOperations;
+
+namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperationsConverters
+{
+    /// <summary>
+    /// Converts an imported reducing gas generator, creating fresh streams for it rather than
+    /// looking up existing ones.
+    /// </summary>
+    class HTA_HYSYSReducingGasGeneratorConverter : HYSYSObjectToAppInstanceConverterBase, IHYSYSObjectToAppInstance
+    {
+        public HTA_HYSYSReducingGasGeneratorConverter(Flowsheet flowsheet) : base(flowsheet) { }
+
+        public ConversionStatus ConvertHYSYSObjectToAppInstance(HYSYSDataBase hysysObjectData, out string conversionMessage)
+        {
+            conversionMessage = string.Empty;
+            if (!(hysysObjectData is HYSYSReducingGasGenerator))
+            {
+                conversionMessage = string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Failed_UnitoperationNotSupported,
+						hysysObjectData.Name);
+                return ConversionStatus.Failed;
+            }
+
+            var hySysFiredReheater = hysysObjectData as HYSYSReducingGasGenerator;
+            // Create Reducing gas generator in the flowsheet
+			var reducingGasGenerator = (SRUReducingGasGenerator)(_sruFlowsheet.Operations.Add(hySysFiredReheater.Name, "SRUReducingGasGenerator"));
+
+            // Create all the streams in the flowsheet 
+			var feedStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hySysFiredReheater.InletGas.Name));
+			// The product, fuel and air streams are dereferenced without null checks, so each of
+			// them is required; only the hydrogen and steam streams are optional.
+			var productStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hySysFiredReheater.OutletGas.Name));
+			var fuelStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hySysFiredReheater.Fuel.Name));
+			var airStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hySysFiredReheater.Air.Name));
+			ProcessStream hydrogenStream = null;
+            if (hySysFiredReheater.Hydrogen != null)
+            {
+                hydrogenStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hySysFiredReheater.Hydrogen.Name));
+            }
+
+            ProcessStream steamStream = null;
+			if (hySysFiredReheater.Steam != null)
+			{
+				steamStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hySysFiredReheater.Steam.Name));
+			}
+
+			// Connect the feed stream with process stream
+			reducingGasGenerator.FeedStream = feedStream;
+			// Connect the product stream with process stream
+			reducingGasGenerator.ProductStream = productStream;
+			// Connect the fuel stream with process stream
+			reducingGasGenerator.FuelStream = fuelStream;
+			// Connect the air stream with process stream
+			reducingGasGenerator.AirStream = airStream;
+			// Connect the hydrogen stream with process stream
+			if (hydrogenStream != null)
+			{
+				reducingGasGenerator.HydrogenStream = hydrogenStream;
+			}
+            // Connect the steam stream with the process stream
+            if (steamStream != null)
+            {
+                reducingGasGenerator.SteamStream = steamStream;
+            }
+            // The DeltaP handle is held in a local so that it can be released as a COM object once
+            // the value has been set or erased.
+            var deltaP = reducingGasGenerator.DeltaP;
+			// Delta P
+			if (hySysFiredReheater.DeltaP != null)
+			{
+                reducingGasGenerator.DeltaP.SetValue((double)hySysFiredReheater.DeltaP, HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.DELTA_P]);
+			}
+            else
+            {
+                // If the source has no pressure drop, any value already on the target is erased so
+                // that a stale number does not survive.
+                if (!deltaP.IsEmpty())
+                {
+                    deltaP.Erase();
+                }
+            }
+            ResourceCleaner.ReleaseComObjectHelper(ref deltaP);
+
+
+			// Additional Combustion Air
+			if (hySysFiredReheater.BurnStoichiometry.HasValue)
+            {
+                // The imported fraction is scaled to a percentage, so 0.25 becomes 25 %.
+                reducingGasGenerator.BurnStoich.SetValue(((double)hySysFiredReheater.BurnStoichiometry.Value * 100), HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
+            }
+            else
+            {
+                if (!reducingGasGenerator.BurnStoich.IsEmpty())
+                {
+                    reducingGasGenerator.BurnStoich.Erase();
+                }
+            }
+
+            // Steam to Gas ratio
+            if (hySysFiredReheater.Steam != null)
+            {
+                // Steam ratios are set only when a steam stream exists; without one, whatever
+                // ratio is already present is left untouched.
+                if (hySysFiredReheater.SteamToFuelRatioMole.HasValue)
+                {
+                    reducingGasGenerator.SteamMoleRatio.SetValue(((double)hySysFiredReheater.SteamToFuelRatioMole.Value * 100), HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
+                }
+
+            }
+            
+            if (hySysFiredReheater.Steam != null)
+            {
+                if (hySysFiredReheater.StreamToFuelRatioMass.HasValue)
+                {
+                    reducingGasGenerator.SteamMassRatio.SetValue(((double)hySysFiredReheater.StreamToFuelRatioMass.Value * 100), HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
+                }
+            }
+            
+            // set burn mode.  In some cases, this may fail if burn type is invalid for Claus version of reducing gas generator
+            try
+            {
+                // A failure here is logged and does not fail the conversion.
+                reducingGasGenerator.BurnType = GetBurnType(hySysFiredReheater.BurnType);
+            }
+            catch(Exception e)
+            {
+                conversionMessage += "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_SetBurnTypeFailed, hySysFiredReheater.Name);
+                DataLogger.WriteContentToLogFile(conversionMessage + "\r\nMessage: " + e.Message + "\r\nStack trace: " + e.StackTrace,
+                    false, PermissibleColor.NotSupprting, true, true);
+            }
+
+            var conversionStatus = ConversionStatus.Success;
+            // This assignment replaces the message, so any burn type warning built above is lost
+            // from the returned text and is kept only in the log.
+            conversionMessage = string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Success, hySysFiredReheater.Name);
+            return conversionStatus;
+        }
+
+        /// <summary>
+        /// Unrecognised burn types fall back to Equilibrium; the fired reheater's mapping falls
+        /// back to AcidGasOrder instead.
+        /// </summary>
+        private sruBurnTypeEnum_enum GetBurnType(BurnType burnType)
+        {
+            switch (burnType)
+            {
+                case BurnType.NONE:
+                    return sruBurnTypeEnum_enum.Equilibrium;
+                case BurnType.AG_CLAUS_OR_INLINE:
+                    return sruBurnTypeEnum_enum.FuelGasOrder;
+                case BurnType.AG_INLINE_OR_MINOR:
+                    return sruBurnTypeEnum_enum.AcidGasOrder;
+                default:
+                    return sruBurnTypeEnum_enum.Equilibrium;
+            }
+        }
+
+    }
+}

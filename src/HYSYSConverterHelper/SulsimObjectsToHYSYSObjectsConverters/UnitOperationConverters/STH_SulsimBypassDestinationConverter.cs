@@ -1,0 +1,20 @@
+using CommonHelper;
+using SulsimObjects = HYSYSConverterHelper.SulsimObjects;
+using HYSYSObjects = HYSYSConverterHelper.HYSYSObjects;
+namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperationConverters
+{
+    /// <summary>
+    /// Produces no converted objects and always reports success, so bypass destinations never block
+    /// a conversion.
+    /// </summary>
+    class STH_SulsimBypassDestinationConverter : ISulsimObjectToHYSYSObjectConverter
+    {
+        public ConversionStatus ConvertSulsimObjectToHYSYSObject(SulsimObjects.SulsimDataBase sulsimObject, HYSYSObjects.IHYSYSDataRoot hysysDataRoot, out string conversionMessage)
+        {
+            conversionMessage = "";
+            ConversionStatus conversionStatus = ConversionStatus.Success;
+            conversionMessage += "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Success, sulsimObject.Name);
+            return conversionStatus;
+        }
+    }
+}

@@ -1,0 +1,220 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using CommonHelper;
+using SulsimObjects = HYSYSConverterHelper.SulsimObjects;
+using HYSYSObjects = HYSYSConverterHelper.HYSYSObjects;
+
+namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperationConverters
+{
+    /// <summary>
+    /// Type 16 converts a single-pass exchanger and type 17 a double-pass one; the inlet and a
+    /// generated liquid outlet are then added for both.
+    /// </summary>
+    class STH_WasteHeatExchangerConverter : ISulsimObjectToHYSYSObjectConverter
+    {
+        public ConversionStatus ConvertSulsimObjectToHYSYSObject(SulsimObjects.SulsimDataBase sulsimObject, HYSYSObjects.IHYSYSDataRoot hysysDataRoot, out string conversionMessage)
+        {
+            var sulsimWHE = (sulsimObject as SulsimObjects.SulsimWasteHeatExchangerBase);
+
+            int unitOpType = sulsimWHE.SulsimUnitOpType;
+            HYSYSObjects.UnitOperations.HYSYSWasteHeatExchangerBase hysysUnitOperation = null;
+
+            // Any other type leaves hysysUnitOperation null before the shared setup below.
+            if (unitOpType == 16)
+            {
+                var sulsimSingleWHE = sulsimObject as SulsimObjects.SulsimSinglePassWasteHeatExchanger;
+
+                hysysUnitOperation = SetupSinglePassWHE(sulsimSingleWHE);
+                // The vapor outlet reuses the name of the first converted outlet stream.
+                hysysUnitOperation.VaporOutlet = hysysUnitOperation.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimWHE.GetOutletStreamName(0), hysysDataRoot.HYSYSStreams);
+            }
+            else if (unitOpType == 17)
+            {
+                var sulsimDoubleWHE = sulsimObject as SulsimObjects.SulsimDoublePassWasteHeatExchanger;
+                var newDoubleWHE = SetupDoublePassWHE(sulsimDoubleWHE, hysysDataRoot.HYSYSStreams);
+
+                //单链接且连接HGS，需要将bypass链接到后向HGS上
+                if (sulsimDoubleWHE.Outlets.Count == 1)
+                {
+                    //找到出口
+                    var inletBypassLine = sulsimDoubleWHE.Outlets[0];
+
+                    //挂载需要截流的HGS
+                    if (inletBypassLine.Target is SulsimObjects.SulsimHGS)
+                    {
+                        var streamToByPass = inletBypassLine;
+                        if (streamToByPass != null)
+                        {
+                            newDoubleWHE.ByPassStream = (newDoubleWHE as HYSYSObjects.UnitOperations.HYSYSDoublePassWasteHeatExchanger).GetHYSYSStreamByNameIfNotFoundAddDefault(streamToByPass.Name, hysysDataRoot.HYSYSStreams);
+                            streamToByPass.Source = sulsimWHE;
+                        }
+
+                        //反向处理旁路
+                        if (sulsimDoubleWHE.AssociateWasteHeatExchangerCold_WHC.Outlets.Count == 1)
+                        {
+                            sulsimDoubleWHE.AssociateWasteHeatExchangerCold_WHC.Outlets[0].Source = sulsimDoubleWHE;
+                            var vaporOutlet = sulsimDoubleWHE.AssociateSulsimHGS.Outlets.FirstOrDefault(x => x.SulsimPipeType == 0);
+                            // FirstOrDefault gives null when no outlet has pipe type 0, so the
+                            // name lookup needs such an outlet to exist.
+                            newDoubleWHE.VaporOutlet = newDoubleWHE.GetHYSYSStreamByNameIfNotFoundAddDefault(vaporOutlet.Name, hysysDataRoot.HYSYSStreams);
+                            vaporOutlet.Source = sulsimDoubleWHE;
+                        }
+                        else
+                        {
+                            conversionMessage = "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Error_ConnnectionInfo, sulsimDoubleWHE.Name);
+                            return ConversionStatus.Failed;
+                        }
+                    }
+
+                    hysysUnitOperation = newDoubleWHE;
+                }
+                else
+                {
+                    conversionMessage = "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Error_ConnnectionInfo, sulsimDoubleWHE.Name);
+                    return ConversionStatus.Failed;
+                }
+            }
+
+            hysysUnitOperation.Inlet = hysysUnitOperation.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimWHE.Inlets[0].Name, hysysDataRoot.HYSYSStreams);
+            // The liquid outlet is always a freshly generated stream, since the source model has
+            // no liquid outlet to map.
+            var liquidOutlet = new HYSYSObjects.HYSYSStream(NameGenerator.GenerateStreamName());
+            hysysDataRoot.HYSYSStreams.Add(liquidOutlet);
+            hysysUnitOperation.LiquidOutlet = liquidOutlet;
+            liquidOutlet.Source = hysysUnitOperation;
+            hysysDataRoot.HYSYSUnitOperations.Add(hysysUnitOperation);
+
+            conversionMessage = string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Success, sulsimObject.Name);
+            return ConversionStatus.Success;
+        }
+
+        /// <summary>
+        /// Copies entrainment, pressure and temperature specs; an unrecognized Type leaves that
+        /// spec unset.
+        /// </summary>
+        private HYSYSObjects.UnitOperations.HYSYSSinglePassWasteHeatExchanger SetupSinglePassWHE(SulsimObjects.SulsimSinglePassWasteHeatExchanger source)
+        {
+            var hysysSingleWHE = new HYSYSObjects.UnitOperations.HYSYSSinglePassWasteHeatExchanger(source.Name);
+            hysysSingleWHE.ReactionsPermitted = (source as SulsimObjects.SulsimWasteHeatExchangerBase).IsReactionAllowed;
+
+            switch (source.PercentEntrainmentOthers.Type)
+            {
+                case 0:
+                    // Type 0 holds a fraction that is stored as a percent, e.g. 0.02 becomes 2.
+                    hysysSingleWHE.PercentEntrainment = source.PercentEntrainmentOthers.Value * 100;
+                    break;
+                case 1:
+                    hysysSingleWHE.MassEntrainment = source.PercentEntrainmentOthers.Value;
+                    break;
+            }
+
+            switch (source.PressureDropOrOutletPressure.Type)
+            {
+                case 0:
+                    hysysSingleWHE.DeltaP = source.PressureDropOrOutletPressure.Value;
+                    break;
+                case 1:
+                    // Outlet pressure is converted to absolute; a pressure drop is copied
+                    // unchanged.
+                    hysysSingleWHE.OutletP = source.ConvertToAbsolutePressure(source.PressureDropOrOutletPressure.Value);
+                    break;
+            }
+
+            switch (source.OutletTemperatureOrTemperatureDrop.Type)
+            {
+                case 0:
+                    hysysSingleWHE.OutletT = source.OutletTemperatureOrTemperatureDrop.Value;
+                    break;
+                case 1:
+                    hysysSingleWHE.DeltaT = source.OutletTemperatureOrTemperatureDrop.Value;
+                    break;
+            }
+
+            return hysysSingleWHE;
+        }
+
+        /// <summary>
+        /// Maps hot-pass, cold-pass and bypass specs using the same Type codes as the single-pass
+        /// setup; hyStreams is not read here.
+        /// </summary>
+        private HYSYSObjects.UnitOperations.HYSYSDoublePassWasteHeatExchanger SetupDoublePassWHE(SulsimObjects.SulsimDoublePassWasteHeatExchanger source, IList<HYSYSObjects.HYSYSStream> hyStreams)
+        {
+            var hysysDoubleWHE = new HYSYSObjects.UnitOperations.HYSYSDoublePassWasteHeatExchanger(source.Name);
+            hysysDoubleWHE.ReactionsPermitted = (source as SulsimObjects.SulsimWasteHeatExchangerBase).IsReactionAllowed;
+
+            switch (source.HP_PercentEntrainmentOthers.Type)
+            {
+                case 0:
+                    hysysDoubleWHE.HotPassPercentEntrainment = source.HP_PercentEntrainmentOthers.Value * 100;
+                    break;
+                case 1:
+                    hysysDoubleWHE.HotPassMassEntrainment = source.HP_PercentEntrainmentOthers.Value;
+                    break;
+            }
+
+            switch (source.HP_PressureDropOrOutletPressure.Type)
+            {
+                case 0:
+                    hysysDoubleWHE.HotPassDeltaP = source.HP_PressureDropOrOutletPressure.Value;
+                    break;
+                case 1:
+                    hysysDoubleWHE.HotPassOutletP = source.ConvertToAbsolutePressure(source.HP_PressureDropOrOutletPressure.Value);
+                    break;
+            }
+
+            switch (source.HP_OutletTemperatureOrTemperatureDrop.Type)
+            {
+                case 0:
+                    hysysDoubleWHE.HotPassOutletT = source.HP_OutletTemperatureOrTemperatureDrop.Value;
+                    break;
+                case 1:
+                    hysysDoubleWHE.HotPassDeltaT = source.HP_OutletTemperatureOrTemperatureDrop.Value;
+                    break;
+            }
+
+            switch (source.CP_PercentEntrainmentOthers.Type)
+            {
+                case 0:
+                    hysysDoubleWHE.ColdPassPercentEntrainment = source.CP_PercentEntrainmentOthers.Value * 100;
+                    break;
+                case 1:
+                    hysysDoubleWHE.ColdPassMassEntrainment = source.CP_PercentEntrainmentOthers.Value;
+                    break;
+            }
+
+            switch (source.CP_PressureDropOrOutletPressure.Type)
+            {
+                case 0:
+                    hysysDoubleWHE.ColdPassDeltaP = source.CP_PressureDropOrOutletPressure.Value;
+                    break;
+                case 1:
+                    hysysDoubleWHE.ColdPassOutletP = source.ConvertToAbsolutePressure(source.CP_PressureDropOrOutletPressure.Value);
+                    break;
+            }
+
+            switch (source.CP_OutletTemperatureOrTemperatureDrop.Type)
+            {
+                case 0:
+                    hysysDoubleWHE.ColdPassOutletT = source.CP_OutletTemperatureOrTemperatureDrop.Value;
+                    break;
+                case 1:
+                    hysysDoubleWHE.ColdPassDeltaT = source.CP_OutletTemperatureOrTemperatureDrop.Value;
+                    break;
+            }
+
+            // The bypass has a pressure spec only, with no entrainment or temperature.
+            switch (source.Gas_PressureDropOrOutletPressure.Type)
+            {
+                case 0:
+                    hysysDoubleWHE.ByPassDeltaP = source.Gas_PressureDropOrOutletPressure.Value;
+                    break;
+                case 1:
+                    hysysDoubleWHE.ByPassOutletP = source.ConvertToAbsolutePressure(source.Gas_PressureDropOrOutletPressure.Value);
+                    break;
+            }
+
+            return hysysDoubleWHE;
+        }
+    }
+}
