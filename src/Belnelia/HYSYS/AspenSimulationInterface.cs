@@ -403,7 +403,7 @@ namespace Belnelia.HYSYS
         /// array, so callers must check its runtime type before casting.
         /// </summary>
         [DispId(1611005974)]
-        object BreakthroughCompositionsValue
+        dynamic BreakthroughCompositionsValue
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Struct)]
@@ -421,7 +421,7 @@ namespace Belnelia.HYSYS
         /// BreakthroughCompositionsValue.
         /// </summary>
         [DispId(1611005992)]
-        object BreakthroughComponentNames
+        dynamic BreakthroughComponentNames
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Struct)]

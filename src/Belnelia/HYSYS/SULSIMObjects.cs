@@ -282,7 +282,7 @@ namespace Belnelia.HYSYS
 			/// shape.
 			/// </summary>
 			[DispId(1611005968)]
-			object BreakthroughCompositionsValue
+			dynamic BreakthroughCompositionsValue
 			{
 				[MethodImpl(MethodImplOptions.InternalCall), DispId(1611005968)]
 				[return: MarshalAs(UnmanagedType.Struct)]
@@ -296,7 +296,7 @@ namespace Belnelia.HYSYS
 			/// unpack.
 			/// </summary>
 			[DispId(1611005970)]
-			object BreakthroughComponentNames
+			dynamic BreakthroughComponentNames
 			{
 				[MethodImpl(MethodImplOptions.InternalCall), DispId(1611005970)]
 				[return: MarshalAs(UnmanagedType.Struct)]
@@ -432,7 +432,7 @@ namespace Belnelia.HYSYS
 				get;
 			}
 			[DispId(1611005998)]
-			object BreakthroughCompositionsValue
+			dynamic BreakthroughCompositionsValue
 			{
 				[MethodImpl(MethodImplOptions.InternalCall), DispId(1611005998)]
 				[return: MarshalAs(UnmanagedType.Struct)]
@@ -442,7 +442,7 @@ namespace Belnelia.HYSYS
 				set;
 			}
 			[DispId(1611006016)]
-			object BreakthroughComponentNames
+			dynamic BreakthroughComponentNames
 			{
 				[MethodImpl(MethodImplOptions.InternalCall), DispId(1611006016)]
 				[return: MarshalAs(UnmanagedType.Struct)]
