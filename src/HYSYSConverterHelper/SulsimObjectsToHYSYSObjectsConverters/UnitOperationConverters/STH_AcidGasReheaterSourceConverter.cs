@@ -21,7 +21,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             if (!(sulsimObject is SulsimAcidGasReheaterSource reheaterSource))
             {
                 conversionMessage +=  "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Failed_UnitoperationNotSupported, sulsimObject.Name);
-                return ConversionStatus.Failed_UnitoperationNotSupported;
+                return ConversionStatus.Failed;
             }
           
             HYSYSTee reheaterTee = new HYSYSTee(reheaterSource.Name);

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using CommonHelper;
-using SulsimObjects = HYSYSConverterHelper.SulsimObjects;
-using HYSYSObjects = HYSYSConverterHelper.HYSYSObjects;
 
 namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperationConverters
 {

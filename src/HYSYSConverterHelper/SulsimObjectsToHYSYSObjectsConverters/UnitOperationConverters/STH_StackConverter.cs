@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SulsimObjects = HYSYSConverterHelper.SulsimObjects;
-using HYSYSObjects = HYSYSConverterHelper.HYSYSObjects;
 using CommonHelper;
 
 namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperationConverters

@@ -1,6 +1,4 @@
 using CommonHelper;
-using SulsimObjects = HYSYSConverterHelper.SulsimObjects;
-using HYSYSObjects = HYSYSConverterHelper.HYSYSObjects;
 namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperationConverters
 {
     /// <summary>

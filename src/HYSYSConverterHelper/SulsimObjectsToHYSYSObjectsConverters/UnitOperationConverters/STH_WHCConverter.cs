@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using SulsimObjects = HYSYSConverterHelper.SulsimObjects;
-using HYSYSObjects = HYSYSConverterHelper.HYSYSObjects;
 using CommonHelper;
 
 namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperationConverters

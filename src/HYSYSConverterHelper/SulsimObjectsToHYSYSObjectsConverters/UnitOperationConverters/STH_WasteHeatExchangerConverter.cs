@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using CommonHelper;
-using SulsimObjects = HYSYSConverterHelper.SulsimObjects;
-using HYSYSObjects = HYSYSConverterHelper.HYSYSObjects;
 
 namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperationConverters
 {
