@@ -25,7 +25,7 @@ namespace HYSYSConverterHelper
                 // Only air-demand analyzers are handled; any other object type is reported as
                 // unsupported.
                 conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_Failed_UnitoperationNotSupported, hysysObjectData.Name);
-                return CommonHelper.ConversionStatus.Failed;
+                return ConversionStatus.Failed;
             }
 
             SRUAirDemandAnalyzer sruHTA = null;
@@ -88,14 +88,14 @@ namespace HYSYSConverterHelper
                     solver.CanSolve = true;
 
                 conversionMessage = conversionMessage + "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Success, hysysObjectData.Name);
-                return CommonHelper.ConversionStatus.Success;
+                return ConversionStatus.Success;
             }
             catch (Exception _ex)
             {
                 // Any failure is logged and reported as a failed conversion rather than thrown.
                 DataLogger.WriteContentToLogFile(_ex.Message, true, PermissibleColor.Red, true, true);
                 conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_ErrorOccured_HTA, hysysObjectData.Name);
-                return CommonHelper.ConversionStatus.Failed;
+                return ConversionStatus.Failed;
             }
             finally
             {
