@@ -411,6 +411,8 @@ namespace HYSYSStandIn
 
         private object Add(object[] args)
         {
+            _bag["Add"] = args;
+
             if (Is<Flowsheet>())
             {
                 return Of(Get("Operations", typeof(Operations))).Add(args);
@@ -463,7 +465,6 @@ namespace HYSYSStandIn
                 return AddItem(typeof(SimulationCase), null);
             }
 
-            _bag["Add"] = args;
             return null;
         }
 

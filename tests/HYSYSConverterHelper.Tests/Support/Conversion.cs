@@ -34,6 +34,16 @@ namespace HYSYSConverterHelper.Tests.Support
         public RecordingMessageOutput Output { get; private set; }
 
         /// <summary>
+        /// The case the conversion made or opened (the simulator's active document).
+        /// </summary>
+        public SimulationCase Case { get; private set; }
+
+        /// <summary>
+        /// The SRU sub-flowsheet operation of the case's main flowsheet, if there is one.
+        /// </summary>
+        public _IOperation SruOp { get; private set; }
+
+        /// <summary>
         /// The flowsheet both rounds built into: the SRU sub-flowsheet, else the case's main flowsheet.
         /// </summary>
         public Flowsheet Flowsheet { get; private set; }
@@ -42,11 +52,14 @@ namespace HYSYSConverterHelper.Tests.Support
 
         public IDictionary<string, Outcome> Hta { get; private set; }
 
-        public static Conversion Run(SulsimCase sulsimCase, ConversionType conversionType = ConversionType.SulsimToHYSYS, string hysysCasePath = null)
+        /// <param name="prepare">What the running simulator holds before the call, e.g. an open case.</param>
+        public static Conversion Run(SulsimCase sulsimCase, ConversionType conversionType = ConversionType.SulsimToHYSYS, string hysysCasePath = null,
+                                     Action<Application> prepare = null)
         {
             var conversion = new Conversion { Output = new RecordingMessageOutput() };
             GlobalInstanceHelper.Register<IMessageOutput>(conversion.Output);
             conversion.Application = Simulator.Attach();
+            prepare?.Invoke(conversion.Application);
             try
             {
                 conversion.Result = HYSYSObjectConverterManager.ConvertCaseToHYSYS(sulsimCase.Root, hysysCasePath ?? sulsimCase.Root.CaseFilePath + ".hsc", conversionType);
@@ -56,11 +69,11 @@ namespace HYSYSConverterHelper.Tests.Support
                 conversion.SaveStepException = exception;
             }
 
-            var activeCase = conversion.Application.ActiveDocument;
-            if (activeCase != null)
+            conversion.Case = conversion.Application.ActiveDocument;
+            if (conversion.Case != null)
             {
-                var sruOp = Operations(activeCase.Flowsheet).FirstOrDefault(o => Simulator.KindOf(o) == "SRUOp");
-                conversion.Flowsheet = sruOp != null ? (Flowsheet)Simulator.Get(sruOp, "OwnedFlowsheet") : activeCase.Flowsheet;
+                conversion.SruOp = Operations(conversion.Case.Flowsheet).FirstOrDefault(o => Simulator.KindOf(o) == "SRUOp");
+                conversion.Flowsheet = conversion.SruOp != null ? (Flowsheet)Simulator.Get(conversion.SruOp, "OwnedFlowsheet") : conversion.Case.Flowsheet;
             }
 
             string statusInfo = HYSYSObjectConverterManager.GetConversionStatusInfo(sulsimCase.Root.CaseFilePath);
