@@ -92,7 +92,7 @@ namespace SulsimObjects
         }
 
         /// <summary>
-        /// Outlet mole fractions in Sulsim component order; all zero to start with.
+        /// Outlet mole percents (0-100) in Sulsim component order; all zero to start with.
         /// </summary>
         public double[] Compositions { get; set; } = new double[CommonHelper.GlobalConstants.SulsimComponentCount_Full];
     }
