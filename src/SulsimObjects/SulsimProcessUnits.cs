@@ -30,8 +30,8 @@ namespace SulsimObjects
         public double? StreamPressure { get; set; }
 
         /// <summary>
-        /// Sets the water content from the ambient humidity, or saturates the gas at the knockout
-        /// conditions when these are given.
+        /// Saturates the gas with water at the knockout conditions, or at ambient conditions when
+        /// these are not given.
         /// </summary>
         public bool IsAdjustWater { get; set; }
 

@@ -132,14 +132,14 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     var pDrop = heater.PressureDrop;
                     if (HYSYSRealVariableHelper.IsEmpty(pDrop))
                     {
-                        outlet.Pressure.SetValue(data.OutletP.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.Temperature]);
+                        outlet.Pressure.SetValue(data.OutletP.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.Pressure]);
                     }
                     else
                     {
                         if (pDrop.CanModify)
                         {
                             pDrop.Erase();
-                            outlet.Pressure.SetValue(data.OutletP.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.Temperature]);
+                            outlet.Pressure.SetValue(data.OutletP.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.Pressure]);
                         }
                     }
                     // The RealVariable wrappers obtained from the operation are released
@@ -217,14 +217,14 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     var pDrop = cooler.PressureDrop;
                     if (HYSYSRealVariableHelper.IsEmpty(pDrop))
                     {
-                        outlet.Pressure.SetValue(data.OutletP.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.Temperature]);
+                        outlet.Pressure.SetValue(data.OutletP.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.Pressure]);
                     }
                     else
                     {
                         if (pDrop.CanModify)
                         {
                             pDrop.Erase();
-                            outlet.Pressure.SetValue(data.OutletP.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.Temperature]);
+                            outlet.Pressure.SetValue(data.OutletP.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.Pressure]);
                         }
                     }
                     CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.RealVariable>(ref pDrop, false);

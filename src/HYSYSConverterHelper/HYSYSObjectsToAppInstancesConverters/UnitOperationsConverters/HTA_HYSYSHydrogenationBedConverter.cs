@@ -75,13 +75,13 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     {
                         var dp = sruBed.DeltaP;
                         if (HYSYSRealVariableHelper.IsEmpty(dp))
-                            outlet.Pressure.SetValue(hysysHydrogenationBed.OutletP.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
+                            outlet.Pressure.SetValue(hysysHydrogenationBed.OutletP.Value, DefaultUnit.UnitsDic[UnitsBasis.Pressure]);
                         else
                         {
                             if (dp.CanModify)
                             {
                                 dp.Erase();
-                                outlet.Pressure.SetValue(hysysHydrogenationBed.OutletP.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
+                                outlet.Pressure.SetValue(hysysHydrogenationBed.OutletP.Value, DefaultUnit.UnitsDic[UnitsBasis.Pressure]);
                             }
                         }
                         CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.RealVariable>(ref dp, false);
