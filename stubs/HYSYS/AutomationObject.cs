@@ -205,6 +205,21 @@ namespace HYSYSStandIn
                 return Enumerable.Repeat(true, 200).ToArray();
             }
 
+            // A hydrogenation bed's or an incinerator's breakthrough: one value per sulfur-package
+            // component, as last set through BreakthroughCompositions, else zero.
+            if (name == "BreakthroughComponentNames")
+            {
+                return SulfurComponents.ToArray();
+            }
+
+            if (name == "BreakthroughCompositionsValue")
+            {
+                object values;
+                return Of(Get("BreakthroughCompositions", typeof(RealFlexVariable)))._bag.TryGetValue("Values", out values)
+                    ? ((double[])values).ToArray()
+                    : new double[SulfurComponents.Length];
+            }
+
             if (Is<BasisManager>() && name == "CanEndBasisChange")
             {
                 return true;

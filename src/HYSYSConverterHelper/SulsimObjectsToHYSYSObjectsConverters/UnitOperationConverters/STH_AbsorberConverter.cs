@@ -157,10 +157,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 }
                 if (!VariableHelper.IsSulsimDoubleValueEmpty( sulsimAmineAbsorber.RecycleGasPressure)) {
                     hysysAbsorber.RecycleGasPressure = sulsimAmineAbsorber.ConvertToAbsolutePressure(sulsimAmineAbsorber.RecycleGasPressure);
-                    // RecycleGasPressure is already absolute, so it goes through the conversion a
-                    // second time here; the absorber and the recycle outlet may end up with
-                    // different pressures.
-                    hysysRecycle.Outlet.Pressure = sulsimAmineAbsorber.ConvertToAbsolutePressure(hysysAbsorber.RecycleGasPressure);
+                    hysysRecycle.Outlet.Pressure = hysysAbsorber.RecycleGasPressure;
                 }
                 if (!VariableHelper.IsSulsimDoubleValueEmpty( sulsimAmineAbsorber.RecycleGasTemperature)) {
                     hysysAbsorber.RecycleGasTemperature = sulsimAmineAbsorber.RecycleGasTemperature;

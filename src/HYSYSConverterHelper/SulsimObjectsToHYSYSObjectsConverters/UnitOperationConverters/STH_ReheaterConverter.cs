@@ -435,7 +435,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             {
                 if (inlet.Source is SulsimGasGasExchangerSideB == false)
                 {
-                    var shellSideInlet = hysysGasGasExchanger.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimGasGasExchangerReheater.Inlets[0].Name, hysysDataRoot.HYSYSStreams);
+                    var shellSideInlet = hysysGasGasExchanger.GetHYSYSStreamByNameIfNotFoundAddDefault(inlet.Name, hysysDataRoot.HYSYSStreams);
                     hysysGasGasExchanger.ShellSideInlet = shellSideInlet;
                     shellSideInlet.Destination = hysysGasGasExchanger;
                     break;
