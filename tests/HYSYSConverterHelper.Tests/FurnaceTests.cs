@@ -5,7 +5,7 @@ using HYSYSConverterHelper.Tests.Support;
 using SulsimObjects;
 using Xunit;
 using static HYSYSConverterHelper.Tests.Support.Conversion;
-using Sim = HYSYSStandIn.Simulator;
+using static HYSYSConverterHelper.Tests.Support.SulsimCase;
 using VT = SulsimObjects.VariableValueType;
 using TargetVarType = HYSYSObjects.UnitOperations.TargetVarType_enum;
 
@@ -90,12 +90,6 @@ namespace HYSYSConverterHelper.Tests
             return furnace;
         }
 
-        private static void Spec(SulsimSpecValue spec, int type, double value)
-        {
-            spec.Type = type;
-            spec.Value = value;
-        }
-
         private static Conversion Case => Furnaces.Value;
 
         private static _IOperation Op(string name) => Case.Operation(name);
@@ -106,7 +100,7 @@ namespace HYSYSConverterHelper.Tests
         [InlineData("RFO", "rfOutletKnown")]
         public void EachSingleChamberCodeBuildsAnSRURFWithItsModel(string name, string model)
         {
-            Assert.Equal("SRURF", Sim.KindOf(Op(name)));
+            Assert.Equal("SRURF", Kind(Op(name)));
             Assert.Equal(model, Get(Op(name), "FurnaceModel").ToString());
             Assert.Equal(ConversionStatus.Success, Case.Sth[name].Status);
             Assert.Equal(ConversionStatus.Success, Case.Hta[name].Status);
@@ -150,7 +144,7 @@ namespace HYSYSConverterHelper.Tests
         [Fact]
         public void PreheatedAirReachesTheFurnaceThroughAHeater()
         {
-            var heater = Operations(Case.Flowsheet).Single(o => Sim.KindOf(o) == "HeaterOp");
+            var heater = Operations(Case.Flowsheet).Single(o => Kind(o) == "HeaterOp");
 
             Assert.Equal("AirE", StreamName(heater, "FeedStream"));
             Assert.Equal(StreamName(heater, "ProductStream"), StreamName(Op("RFE"), "AirStream"));

@@ -5,7 +5,7 @@ using HYSYSConverterHelper.Tests.Support;
 using SulsimObjects;
 using Xunit;
 using static HYSYSConverterHelper.Tests.Support.Conversion;
-using Sim = HYSYSStandIn.Simulator;
+using static HYSYSConverterHelper.Tests.Support.SulsimCase;
 using SV = SulsimObjects.SulsimVariableType;
 
 namespace HYSYSConverterHelper.Tests
@@ -97,12 +97,6 @@ namespace HYSYSConverterHelper.Tests
             return condenser;
         }
 
-        private static void Spec(SulsimSpecValue spec, int type, double value)
-        {
-            spec.Type = type;
-            spec.Value = value;
-        }
-
         private static Conversion Case => HeatRecovery.Value;
 
         private static _IOperation Op(string name) => Case.Operation(name);
@@ -114,7 +108,7 @@ namespace HYSYSConverterHelper.Tests
         {
             var whe = Op(name);
 
-            Assert.Equal("SRUWasteHeatExchanger", Sim.KindOf(whe));
+            Assert.Equal("SRUWasteHeatExchanger", Kind(whe));
             Assert.Equal(type, Get(whe, "SRUWasteHeatExchangerType").ToString());
             Assert.Equal(feed, StreamName(whe, "FeedStream"));
             Assert.Equal(vapour, StreamName(whe, "VapourProductStream"));
@@ -164,13 +158,13 @@ namespace HYSYSConverterHelper.Tests
         public void HGSBypassLeavesThroughATeeAndAValveIntoTheHotGasMixer()
         {
             var ops = Operations(Case.Flowsheet).ToList();
-            var tee = ops.Single(o => Sim.KindOf(o) == "TeeOp");
-            var valve = ops.Single(o => Sim.KindOf(o) == "Valve" && StreamName(o, "FeedStream") == "S_HGS2_HGB");
+            var tee = ops.Single(o => Kind(o) == "TeeOp");
+            var valve = ops.Single(o => Kind(o) == "Valve" && StreamName(o, "FeedStream") == "S_HGS2_HGB");
             var mixerFeeds = ((ProcessStreams)Get(Op("HGB"), "Feeds")).Cast<ProcessStream>().Select(s => s.name);
 
             Assert.Equal("S_WHE2_HGS2", StreamName(tee, "FeedStream"));
             Assert.Equal(new[] { "S_HGS2_HGB" }, ((ProcessStreams)Get(tee, "Products")).Cast<ProcessStream>().Select(s => s.name));
-            Assert.Equal("MixerOp", Sim.KindOf(Op("HGB")));
+            Assert.Equal("MixerOp", Kind(Op("HGB")));
             Assert.Contains(StreamName(valve, "ProductStream"), mixerFeeds);
             Assert.Equal(50, Value(Case.Stream("S_HGS2_HGB"), "MolarFlow"));
         }
@@ -197,7 +191,7 @@ namespace HYSYSConverterHelper.Tests
         {
             var qs = Op("QS");
 
-            Assert.Equal("SRUQuenchSection", Sim.KindOf(qs));
+            Assert.Equal("SRUQuenchSection", Kind(qs));
             Assert.Equal("FQ", StreamName(qs, "FeedStream"));
             Assert.Equal("S_QS_QT", StreamName(qs, "ProcessedStream"));
             Assert.Equal(0.01 * 101.325, Value(qs, "DeltaP"), 9);
@@ -210,7 +204,7 @@ namespace HYSYSConverterHelper.Tests
         {
             var qt = Op("QT");
 
-            Assert.Equal("SRUQuenchTower", Sim.KindOf(qt));
+            Assert.Equal("SRUQuenchTower", Kind(qt));
             Assert.Equal("S_QS_QT", StreamName(qt, "FeedStream"));
             Assert.Equal("S_QT_CO", StreamName(qt, "ProcessedStream"));
             Assert.NotNull(StreamName(qt, "WaterStream"));
@@ -224,7 +218,7 @@ namespace HYSYSConverterHelper.Tests
         {
             var co = Op("CO");
 
-            Assert.Equal("SRUCoalescer", Sim.KindOf(co));
+            Assert.Equal("SRUCoalescer", Kind(co));
             Assert.Equal("S_QT_CO", StreamName(co, "FeedStream"));
             Assert.Equal(400 - 273.15, Value(Get(co, "VapourProductStream"), "Temperature"), 9);
             Assert.Equal(0.005 * 101.325, Value(co, "DeltaP"), 9);

@@ -52,7 +52,7 @@ namespace HYSYSConverterHelper.Tests
             Assert.NotNull(Conversion.Get(conversion.SruOp, "LoadTemplate"));
             Assert.NotNull(Conversion.Get(conversion.SruOp, "EnterSRUEnvironment"));
             Assert.Equal(new[] { "SRURF", "SRUWasteHeatExchanger", "SRUCondenser" },
-                         new[] { "RF1", "WHE1", "CD1" }.Select(name => Simulator.KindOf(conversion.Operation(name))));
+                         new[] { "RF1", "WHE1", "CD1" }.Select(name => Conversion.Kind(conversion.Operation(name))));
 
             var furnace = conversion.Operation("RF1");
             Assert.Equal("Feed", Conversion.StreamName(furnace, "FeedStream"));

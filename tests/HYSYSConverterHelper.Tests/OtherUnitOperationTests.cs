@@ -6,6 +6,7 @@ using HYSYSConverterHelper.Tests.Support;
 using SulsimObjects;
 using Xunit;
 using static HYSYSConverterHelper.Tests.Support.Conversion;
+using static HYSYSConverterHelper.Tests.Support.SulsimCase;
 
 namespace HYSYSConverterHelper.Tests
 {
@@ -307,12 +308,6 @@ namespace HYSYSConverterHelper.Tests
             AllSucceeded(conversion, "F1", "F2", "F3", "MX");
         }
 
-        private static void Spec(SulsimSpecValue spec, int type, double value)
-        {
-            spec.Type = type;
-            spec.Value = value;
-        }
-
         private static SulsimInlineGradient Gradient(SulsimCase sulsimCase, string name, double? inletKelvin, int temperatureType, double temperature)
         {
             var gradient = sulsimCase.Add(new SulsimInlineGradient(name));
@@ -331,11 +326,6 @@ namespace HYSYSConverterHelper.Tests
             Spec(successor.OutletTemperatureOrTemperatureDrop, 0, 400);
             sulsimCase.Link("S_" + name + "_C_" + name, source, successor);
             return source;
-        }
-
-        private static string Kind(object operation)
-        {
-            return HYSYSStandIn.Simulator.KindOf(operation);
         }
 
         private static string[] Names(object streams)

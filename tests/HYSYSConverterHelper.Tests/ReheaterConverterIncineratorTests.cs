@@ -6,6 +6,7 @@ using HYSYSConverterHelper.Tests.Support;
 using SulsimObjects;
 using Xunit;
 using static HYSYSConverterHelper.Tests.Support.Conversion;
+using static HYSYSConverterHelper.Tests.Support.SulsimCase;
 using R = CommonHelper.SulsimConverterResources;
 
 namespace HYSYSConverterHelper.Tests
@@ -415,12 +416,6 @@ namespace HYSYSConverterHelper.Tests
             Near(conversion.Stream("S_GGB_Out"), "Pressure", 1.4 * Atm);
         }
 
-        private static void Spec(SulsimSpecValue spec, int type, double value)
-        {
-            spec.Type = type;
-            spec.Value = value;
-        }
-
         /// <summary>
         /// Links the units in order, from the train source (else a plain inlet) named <paramref name="head"/>;
         /// a null last unit ends the chain with a product stream S_unit_Out.
@@ -457,8 +452,6 @@ namespace HYSYSConverterHelper.Tests
             Pipe(c, "Fuel" + suffix, SulsimPipeType.Fuel, reheater);
             c.Air("Air" + suffix, reheater);
         }
-
-        private static string Kind(object operation) => HYSYSStandIn.Simulator.KindOf(operation);
 
         private static _IOperation Op(string name) => Case.Operation(name);
 

@@ -121,6 +121,14 @@ namespace HYSYSConverterHelper.Tests.Support
         }
 
         /// <summary>
+        /// The interface a stand-in object acts as, e.g. "SRURF".
+        /// </summary>
+        public static string Kind(object automationObject)
+        {
+            return Simulator.KindOf(automationObject);
+        }
+
+        /// <summary>
         /// The name of the stream a stream property holds, or null.
         /// </summary>
         public static string StreamName(object automationObject, string property)

@@ -47,6 +47,12 @@ namespace HYSYSConverterHelper.Tests.Support
             return Link(new SulsimStream(name), source, target);
         }
 
+        public static void Spec(SulsimSpecValue spec, int type, double value)
+        {
+            spec.Type = type;
+            spec.Value = value;
+        }
+
         /// <summary>
         /// An acid gas train source: 100 kgmole/h wet, 40 °C, 0.7 atm gauge, H2S 0.9, CO2 0.05, H2O 0.05.
         /// </summary>
