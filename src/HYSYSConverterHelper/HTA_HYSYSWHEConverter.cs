@@ -31,17 +31,24 @@ namespace HYSYSConverterHelper
 
             // Anything that is not a single-pass exchanger is treated as double-pass; another type
             // arrives here as null.
+            bool setupDone;
             if(hysysObjectData is HYSYSSinglePassWasteHeatExchanger)
             {
-                SetupSinglePassWHE(hysysObjectData as HYSYSSinglePassWasteHeatExchanger);
+                setupDone = SetupSinglePassWHE(hysysObjectData as HYSYSSinglePassWasteHeatExchanger);
             }
             else
             {
-                SetupDoublePassWHE(hysysObjectData as HYSYSDoublePassWasteHeatExchanger);
+                setupDone = SetupDoublePassWHE(hysysObjectData as HYSYSDoublePassWasteHeatExchanger);
             }
 
-            // Success is reported even when setup failed, because both setup methods log and
-            // swallow their exceptions.
+            // Both setup methods log their exceptions and return false, which is reported as a
+            // failed conversion.
+            if (!setupDone)
+            {
+                conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_ErrorOccured_HTA, hysysObjectData.Name);
+                return ConversionStatus.Failed;
+            }
+
             conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_Success, hysysObjectData.Name);
             return ConversionStatus.Success;
         }
@@ -50,7 +57,7 @@ namespace HYSYSConverterHelper
         /// <summary>
         /// setup single pass whe
         /// </summary>
-        private  void SetupSinglePassWHE(HYSYSSinglePassWasteHeatExchanger sWHE)
+        private  bool SetupSinglePassWHE(HYSYSSinglePassWasteHeatExchanger sWHE)
         {
              // The operation is added to the flowsheet before any property is set, so a failure
              // below leaves a partly configured exchanger in the case.
@@ -104,14 +111,12 @@ namespace HYSYSConverterHelper
                      RealVariable dt = whe.DeltaT;
                      if (dt.IsEmpty())
                      {
-                         // The outlet temperature is passed with the temperature-difference unit
-                         // rather than the absolute temperature unit.
-                         whe.VapourProductStream.Temperature.SetValue(sWHE.OutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.TemperatureDifference]);
+                         whe.VapourProductStream.Temperature.SetValue(sWHE.OutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
                      }
                      else if (dt.CanModify)
                      {
                          dt.Erase();
-                         whe.VapourProductStream.Temperature.SetValue(sWHE.OutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.TemperatureDifference]);
+                         whe.VapourProductStream.Temperature.SetValue(sWHE.OutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
                      }
 
                      ReleaseComObjectHelper(ref dt, false);
@@ -140,11 +145,13 @@ namespace HYSYSConverterHelper
                  }
 
                  whe.ReactionsPermitted = sWHE.ReactionsPermitted;
+                 return true;
              }
              catch (Exception ex)
              {
 
                 DataLogger.WriteContentToLogFile($"Error occured while SetupSinglePassWHE {sWHE.Name}\r\nMessage: {ex.Message}\r\nStack: {ex.StackTrace}",true, default(PermissibleColor), true, true);
+                return false;
              }
              finally
              {
@@ -153,7 +160,7 @@ namespace HYSYSConverterHelper
 
         }
 
-        private void SetupDoublePassWHE(HYSYSDoublePassWasteHeatExchanger dWHE)
+        private bool SetupDoublePassWHE(HYSYSDoublePassWasteHeatExchanger dWHE)
         {
 
             // The double-pass exchanger is created from the single-pass template and then switched
@@ -188,6 +195,7 @@ namespace HYSYSConverterHelper
                     }
 
                     whe.PressureHotPass.SetValue(dWHE.HotPassOutletP.Value, DefaultUnit.UnitsDic[UnitsBasis.Pressure]);
+                    ReleaseComObjectHelper(ref dp, false);
                 }
 
                 if (dWHE.HotPassDeltaT != null)
@@ -209,12 +217,12 @@ namespace HYSYSConverterHelper
                         dt = whe.DeltaTHot;
                         if (dt.IsEmpty())
                         {
-                            bypassStream.Temperature.SetValue(dWHE.HotPassOutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.TemperatureDifference]);
+                            bypassStream.Temperature.SetValue(dWHE.HotPassOutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
                         }
                         else if (dt.CanModify)
                         {
                             dt.Erase();
-                            bypassStream.Temperature.SetValue(dWHE.HotPassOutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.TemperatureDifference]);
+                            bypassStream.Temperature.SetValue(dWHE.HotPassOutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
                         }
                         ReleaseComObjectHelper(ref dt, false);
                     }
@@ -255,6 +263,7 @@ namespace HYSYSConverterHelper
                         dp.Erase();
                     }
                     bypassStream.Pressure.SetValue(dWHE.ByPassOutletP.Value, DefaultUnit.UnitsDic[UnitsBasis.Pressure]);
+                    ReleaseComObjectHelper(ref dp, false);
                 }
 
                 // Cold-pass pressure and temperature are applied to the vapour product stream,
@@ -288,12 +297,12 @@ namespace HYSYSConverterHelper
                     RealVariable dt = whe.DeltaTCold;
                     if (dt.IsEmpty())
                     {
-                        whe.VapourProductStream.Temperature.SetValue(dWHE.ColdPassOutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.TemperatureDifference]);
+                        whe.VapourProductStream.Temperature.SetValue(dWHE.ColdPassOutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
                     }
                     else if (dt.CanModify)
                     {
                         dt.Erase();
-                        whe.VapourProductStream.Temperature.SetValue(dWHE.ColdPassOutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.TemperatureDifference]);
+                        whe.VapourProductStream.Temperature.SetValue(dWHE.ColdPassOutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
                     }
 
                     ReleaseComObjectHelper(ref dt, false);
@@ -319,10 +328,12 @@ namespace HYSYSConverterHelper
                     ReleaseComObjectHelper(ref percentEntrainment, false);
                 }
                 whe.ReactionsPermitted = dWHE.ReactionsPermitted;
+                return true;
             }
             catch (Exception ex)
             {
                 DataLogger.WriteContentToLogFile($"Error occured while SetupDoublePassWHE {dWHE.Name}\r\nMessage: {ex.Message}\r\nStack: {ex.StackTrace}",true, default(PermissibleColor), true, true);
+                return false;
             }
             finally
             {

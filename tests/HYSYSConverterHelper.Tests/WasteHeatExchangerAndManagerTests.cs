@@ -1,0 +1,31 @@
+using HYSYSConverterHelper.Tests.Support;
+using SulsimObjects;
+using Xunit;
+using static HYSYSConverterHelper.Tests.Support.Conversion;
+
+namespace HYSYSConverterHelper.Tests
+{
+    /// <summary>
+    /// A waste heat exchanger that cannot be built, streams sharing a name, and a train source's
+    /// dry mass flow.
+    /// </summary>
+    public class WasteHeatExchangerAndManagerTests
+    {
+        [Fact]
+        public void DoublePassExchangerThatCannotBeBuiltIsReportedAsFailed()
+        {
+            // A double-pass exchanger straight into a condenser: no hot gas splitter gives it a
+            // bypass or vapour outlet.
+            var sulsimCase = new SulsimCase("DoublePass");
+            var feed = sulsimCase.Feed();
+            var whe = sulsimCase.Add(new SulsimDoublePassWasteHeatExchanger("WHE1"));
+            var condenser = sulsimCase.Add(new SulsimCondenser("CD1"));
+            sulsimCase.Link("S_Feed_WHE1", feed, whe);
+            sulsimCase.Link("S_WHE1_CD1", whe, condenser);
+
+            var conversion = Run(sulsimCase);
+
+            Assert.Equal(ConversionStatus.Failed, conversion.Hta["WHE1"].Status);
+        }
+    }
+}
