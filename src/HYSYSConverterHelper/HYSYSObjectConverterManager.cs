@@ -526,9 +526,9 @@ namespace HYSYSConverterHelper
             {
                 SulsimStream item = sulsimDataRoot.SulsimStreams[index];
                 // IsConverted prevents converting the same stream object twice when it is
-                // collected more than once. Results are keyed by name, though, so two distinct
-                // stream objects with the same name make Add throw. That exception is not caught
-                // here.
+                // collected more than once. Results are keyed by name, though, so of two distinct
+                // stream objects with the same name only the first result is kept, as for unit
+                // operations below.
                 if (!item.IsConverted)
                 {
                     var converter = new STH_StreamConverter();
@@ -564,7 +564,15 @@ namespace HYSYSConverterHelper
                     //尤其是对于Stream Object，同样的Stream可能会被收集多次（例如Stack外送会是一个Stream同时是Stack的Input和Output，
                     //写成导出的XML的时候会同时存在与Stack的Inlet或者Outlet），而对于Unit Operation对象，则可以确保每一个对象只被收集到一次
                     item.IsConverted = true;
-                    STHConversionResults.Add(item.Name, conversionResult_SulsimObjectsToHYSYSObjects);
+                    if (!STHConversionResults.ContainsKey(item.Name))
+                    {
+                        STHConversionResults.Add(item.Name, conversionResult_SulsimObjectsToHYSYSObjects);
+                    }
+                    else
+                    {
+                        string logMsg = string.Format(SulsimConverterResources.SulsimConverter_AnItemWithTheSameNameHasAlreadyBeenAdded, item.Name);
+                        DataLogger.WriteContentToLogFile(logMsg, true, PermissibleColor.Editor_Red, clearOldContent: true, needLogTime: false);
+                    }
 
                     OutputMessage(item.Name, conversionResult_SulsimObjectsToHYSYSObjects, "\r\n", conversionResultItem, ConvertionStep.STH);
 
@@ -807,9 +815,12 @@ namespace HYSYSConverterHelper
                     }
 
                     conversionResult_HYSYSObjectToAppInstance.ConversionMessage = hysysStreamConvertMessage;
-                    // Results are keyed by name, so two streams with the same name throw here.
-                    // That exception aborts the round through the outer catch.
-                    HTAConversionResults.Add(item.Name, conversionResult_HYSYSObjectToAppInstance);
+                    // Results are keyed by name, so of two streams with the same name only the
+                    // first result is kept.
+                    if (!HTAConversionResults.ContainsKey(item.Name))
+                    {
+                        HTAConversionResults.Add(item.Name, conversionResult_HYSYSObjectToAppInstance);
+                    }
 
                     OutputMessage(item.Name, conversionResult_HYSYSObjectToAppInstance, "\r\n", conversionResultItem, ConvertionStep.HTA);
 

@@ -27,5 +27,18 @@ namespace HYSYSConverterHelper.Tests
 
             Assert.Equal(ConversionStatus.Failed, conversion.Hta["WHE1"].Status);
         }
+
+        [Fact]
+        public void TwoStreamsOfOneNameStillConvertTheCase()
+        {
+            var sulsimCase = SulsimCase.ClausTrain("SameName");
+            sulsimCase.Link("S_CD1_Tail", null, null);
+
+            var conversion = Run(sulsimCase);
+
+            Assert.NotNull(conversion.SaveStepException);
+            Assert.Equal(ConversionStatus.Success, conversion.Sth["S_CD1_Tail"].Status);
+            Assert.Equal(ConversionStatus.Success, conversion.Hta["CD1"].Status);
+        }
     }
 }
