@@ -63,7 +63,16 @@ namespace HYSYSConverterHelper
                         break;
 
                     case BasisType.MassDry:
-                        source.MassFlow = trainSource.WetFlowOrDryFlow.Value * 1.0 / (1.0 - frac_mols);
+                        // A dry mass excludes water by mass, so the water moles per dry mole are
+                        // weighed against the molar mass of the gas without its water.
+                        double dryMoles = 0.0, dryMass = 0.0;
+                        foreach (string name in _names)
+                        {
+                            if (name == "H2O") continue;
+                            dryMoles += source.Composition[name];
+                            dryMass += source.Composition[name] * _molarMasses[name];
+                        }
+                        source.MassFlow = trainSource.WetFlowOrDryFlow.Value * (1.0 + frac_mols / (1.0 - frac_mols) * _molarMasses["H2O"] * dryMoles / dryMass);
                         break;
                 }
 
@@ -197,6 +206,25 @@ namespace HYSYSConverterHelper
         "Ammonia",
         "HCN"
       };
+
+       /// <summary>
+       /// Molar masses in g/mol of the components in _names; sulfur species count one S atom per
+       /// sulfur in the name, and liquid sulfur one atom.
+       /// </summary>
+       static Dictionary<string, double> _molarMasses = new Dictionary<string, double>
+       {
+        { "S1_Vapor", 32.065 }, { "S2_Vapor", 64.13 }, { "S3_Vapor", 96.195 }, { "S4_Vapor", 128.26 },
+        { "S5_Vapor", 160.325 }, { "S6_Vapor", 192.39 }, { "S7_Vapor", 224.455 }, { "S8_Vapor", 256.52 },
+        { "S_Liquid", 32.065 }, { "Nitrogen", 28.014 }, { "Oxygen", 31.999 }, { "H2O", 18.015 },
+        { "H2S", 34.081 }, { "SO2", 64.064 }, { "CO2", 44.01 }, { "COS", 60.075 }, { "CS2", 76.141 },
+        { "Hydrogen", 2.016 }, { "Argon", 39.948 }, { "CO", 28.01 }, { "Methane", 16.043 },
+        { "Ethane", 30.069 }, { "Propane", 44.096 }, { "n-Butane", 58.122 }, { "i-Butane", 58.122 },
+        { "n-Pentane", 72.149 }, { "i-Pentane", 72.149 }, { "n-Hexane", 86.175 }, { "n-Heptane", 100.202 },
+        { "n-Octane", 114.229 }, { "n-Nonane", 128.255 }, { "n-Decane", 142.282 }, { "Benzene", 78.112 },
+        { "Toluene", 92.138 }, { "m-Xylene", 106.165 }, { "E-Benzene", 106.165 }, { "M-Mercaptan", 48.107 },
+        { "E-Mercaptan", 62.134 }, { "nPMercaptan", 76.161 }, { "nBMercaptan", 90.187 },
+        { "1Pentanthiol", 104.214 }, { "Methanol", 32.042 }, { "Ammonia", 17.031 }, { "HCN", 27.025 }
+       };
      
 
     }
