@@ -299,7 +299,7 @@ namespace HYSYSConverterHelper.Tests
             Assert.Equal(0.9 / 0.95 * (1 - saturatedAtKnockout), Fraction(conversion, f2, "H2S"), 0.0003);
 
             var f3 = conversion.Stream("F3");
-            Assert.Equal(3000 / (1 - WaterAt25C), Value(f3, "MassFlow"), 0.5);
+            Assert.Equal(3000 * (1 + WaterAt25C / (1 - WaterAt25C) * 18.015 * 0.95 / (0.9 * 34.081 + 0.05 * 44.01)), Value(f3, "MassFlow"), 0.5);
             Assert.Equal(WaterAt25C, Fraction(conversion, f3, "H2O"), 0.0003);
 
             var air = conversion.Stream("A1");

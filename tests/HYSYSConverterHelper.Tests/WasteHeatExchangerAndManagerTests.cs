@@ -6,8 +6,7 @@ using static HYSYSConverterHelper.Tests.Support.Conversion;
 namespace HYSYSConverterHelper.Tests
 {
     /// <summary>
-    /// A waste heat exchanger that cannot be built, streams sharing a name, and a train source's
-    /// dry mass flow.
+    /// A waste heat exchanger that cannot be built, and streams sharing a name.
     /// </summary>
     public class WasteHeatExchangerAndManagerTests
     {
@@ -39,23 +38,6 @@ namespace HYSYSConverterHelper.Tests
             Assert.NotNull(conversion.SaveStepException);
             Assert.Equal(ConversionStatus.Success, conversion.Sth["S_CD1_Tail"].Status);
             Assert.Equal(ConversionStatus.Success, conversion.Hta["CD1"].Status);
-        }
-
-        [Fact]
-        public void DryMassFlowOfATrainSourceAddsTheWaterByMass()
-        {
-            var sulsimCase = new SulsimCase("DryMass");
-            sulsimCase.Root.AmbientConditions.RelativeHumidity = 1.0;
-            var feed = sulsimCase.Feed();
-            feed.IsAdjustWater = true;
-            SulsimCase.Spec(feed.WetFlowOrDryFlow, BasisType.MassDry, 3000);
-
-            var conversion = Run(sulsimCase);
-
-            // Water moles per dry mole, times 18.015 g/mol over the dry gas (H2S 0.9, CO2 0.05 of 0.95).
-            double water = HYSYSObjectMappingHelper.GetWaterFraction(298.15, 1.0);
-            double waterMassPerDryMass = water / (1 - water) * 18.015 * 0.95 / (0.9 * 34.081 + 0.05 * 44.01);
-            Assert.Equal(3000 * (1 + waterMassPerDryMass), Value(conversion.Stream("Feed"), "MassFlow"), 0.01);
         }
     }
 }
