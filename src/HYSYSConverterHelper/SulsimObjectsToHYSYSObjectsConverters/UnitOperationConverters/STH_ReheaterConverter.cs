@@ -527,8 +527,14 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             }
             else if (sulsimGasGasExchangerReheater.HotSidePressureDropOrOutletPressure.Type == (int)SulsimPressureDropOrOutletPressureType.OutletPressure)
             {
-                // The hot-side outlet pressure goes on the tube-side outlet. This expects a Normal
-                // outlet to have been found on side B.
+                // The hot-side outlet pressure goes on the tube-side outlet, so side B needs a Normal
+                // outlet.
+                if (hysysGasGasExchanger.TubeSideOutlet == null)
+                {
+                    conversionMessage = string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Error_ConnnectionInfo, sulsimGasGasExchangerReheater.Name);
+                    return ConversionStatus.Failed;
+                }
+
                 hysysGasGasExchanger.TubeSideOutlet.Pressure = sulsimGasGasExchangerReheater.ConvertToAbsolutePressure(sulsimGasGasExchangerReheater.HotSidePressureDropOrOutletPressure.Value);
             }
 
@@ -574,9 +580,15 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 hysysHotGasMixer.Outlet = hysysOutletGas;
             }
 
-            // Any pressure spec inserts valves on both feeds. After that, ByPassStream is the
-            // valve outlet and PreviousBypassStream is the stream the user connected. Later steps
-            // depend on this swap.
+            // Any pressure spec inserts valves on both feeds, so it needs a bypass inlet. After
+            // that, ByPassStream is the valve outlet and PreviousBypassStream is the stream the
+            // user connected. Later steps depend on this swap.
+            if (hysysHotGasMixer.ByPassStream == null && (sulsimHotGasBypass.PressureDropOrOutletPressure.Type == (int)SulsimPressureDropOrOutletPressureType.PressureDrop || sulsimHotGasBypass.PressureDropOrOutletPressure.Type == (int)SulsimPressureDropOrOutletPressureType.OutletPressure))
+            {
+                conversionMessage = string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Error_ConnnectionInfo, sulsimHotGasBypass.Name);
+                return ConversionStatus.Failed;
+            }
+
             switch (sulsimHotGasBypass.PressureDropOrOutletPressure.Type)
             {
                 case (int)SulsimPressureDropOrOutletPressureType.PressureDrop:
@@ -592,7 +604,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             }
 
             // With no pressure spec, no valves exist and PreviousBypassStream is not set by this
-            // class. The Adjusts below that read it rely on the valves having been added.
+            // class. The Adjusts below then act on the bypass stream itself.
             switch (sulsimHotGasBypass.OutletTemperatureOrOthers.Type)
             {
                 case (int)SulsimOutletTemperatureOrOthersType.OutletTemperature:
@@ -671,9 +683,9 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         }
 
         /// <summary>
-        /// Succeeds whenever there are exactly three inlets. Air streams are identified by type,
-        /// Normal pipes become the inlet gas, and Fuel or ByPass pipes become the fuel. A role with
-        /// no match stays null, and a role matched more than once keeps the last match.
+        /// Succeeds when exactly three inlets fill all three roles. Air streams are identified by
+        /// type, Normal pipes become the inlet gas, and Fuel or ByPass pipes become the fuel. A role
+        /// with no match stays null, and a role matched more than once keeps the last match.
         /// </summary>
         public bool GetInletStreams(SulsimUnitOperationBase unitOperation, out SulsimAirStream airStream, out SulsimStream inletGas, out SulsimStream fuel)
         {
@@ -699,7 +711,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     }
                 }
 
-                isGetSuccessful = true;
+                isGetSuccessful = airStream != null && inletGas != null && fuel != null;
             }
 
             return isGetSuccessful;
@@ -788,20 +800,20 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             return true;
         }
         /// <summary>
-        /// The Adjust varies the user's bypass flow, upstream of its valve, until the mixer outlet
-        /// reaches the target temperature.
+        /// The Adjust varies the user's bypass flow, upstream of its valve if any, until the mixer
+        /// outlet reaches the target temperature.
         /// </summary>
         private bool AddAdjustForOutletTemperature(HYSYSMixerForHotGasBypass hysysMixerForHotGasBypass, double targetValue, IHYSYSDataRoot hysysDataRoot)
         {
             HYSYSAdjust hysysAdjust = new HYSYSAdjust(NameGenerator.GenerateUnitOperationName("ADJ"));
-            hysysAdjust.AdjustedVariable.ObjectName = hysysMixerForHotGasBypass.PreviousBypassStream.Name;
+            hysysAdjust.AdjustedVariable.ObjectName = (hysysMixerForHotGasBypass.IsValveAddedForBypassStream ? hysysMixerForHotGasBypass.PreviousBypassStream : hysysMixerForHotGasBypass.ByPassStream).Name;
             hysysAdjust.AdjustedVariable.VariableName = "Molar Flow";
 
             hysysAdjust.TargetVariable.ObjectName = hysysMixerForHotGasBypass.Outlet.Name;
             hysysAdjust.TargetVariable.VariableName = "Temperature";
             hysysAdjust.TargetValue.TargetValueSource = TargetValueSource.SpecifiedTargetValue;
             hysysAdjust.TargetValue.ValueDefine.SpecifiedTargetValue = targetValue;
-            hysysMixerForHotGasBypass.PreviousBypassStream.MolarFlow = 10;
+            (hysysMixerForHotGasBypass.IsValveAddedForBypassStream ? hysysMixerForHotGasBypass.PreviousBypassStream : hysysMixerForHotGasBypass.ByPassStream).MolarFlow = 10;
             SetAdjustConvergenParametersForFlowrate(hysysAdjust);
 
             hysysDataRoot.HYSYSUnitOperations.Add(hysysAdjust);
@@ -854,7 +866,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             hysysAdjust.TargetValue.ValueDefine.MatchingValueObject = new MatchingValueObject();
             hysysAdjust.TargetValue.ValueDefine.MatchingValueObject.MatchingValueObjectName = hysysMixerForHotGasBypass.Inlet.Name;
             hysysAdjust.TargetValue.ValueDefine.MatchingValueObject.Offset = targetValue;
-            hysysMixerForHotGasBypass.PreviousBypassStream.MolarFlow = 10;
+            (hysysMixerForHotGasBypass.IsValveAddedForBypassStream ? hysysMixerForHotGasBypass.PreviousBypassStream : hysysMixerForHotGasBypass.ByPassStream).MolarFlow = 10;
 
             // Uses the simple-search settings rather than secant.
             SetAdjustConvergenParametersForFlowrate_ComputeMargin(hysysAdjust);
