@@ -180,7 +180,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             {
                 HYSYSStream hysysOutletGas = new HYSYSStream(NameGenerator.GenerateStreamName());
                 hysysFiredReheater.OutletGas = hysysOutletGas;
-                hysysOutletGas.Destination = hysysFiredReheater;
+                hysysOutletGas.Source = hysysFiredReheater;
                 hysysDataRoot.HYSYSStreams.Add(hysysOutletGas);
             }
 
@@ -305,7 +305,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             {
                 HYSYSStream hysysOutletGas = new HYSYSStream(NameGenerator.GenerateStreamName());
                 hysysFiredReheater.OutletGas = hysysOutletGas;
-                hysysOutletGas.Destination = hysysFiredReheater;
+                hysysOutletGas.Source = hysysFiredReheater;
                 hysysDataRoot.HYSYSStreams.Add(hysysOutletGas);
             }
 
