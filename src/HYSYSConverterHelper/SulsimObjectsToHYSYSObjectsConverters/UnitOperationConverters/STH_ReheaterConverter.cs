@@ -51,9 +51,9 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             else
             {
                 conversionStatus = ConversionStatus.Failed;
+                conversionMessage += "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Failed_UnitoperationNotSupported, sulsimObject.Name);
             }
 
-            conversionMessage += "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Success, sulsimObject.Name);
             return conversionStatus;
         }
 
@@ -171,7 +171,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             hysysFiredReheater.Air.Destination = hysysFiredReheater;
             
             // Exactly one outlet is reused by name and zero outlets gets a generated stream. Any
-            // other count leaves OutletGas unset.
+            // other count is a connection error.
             if (sulsimAcidGasFiredReheater.Outlets.Count == 1)
             {
                 hysysFiredReheater.OutletGas = hysysFiredReheater.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimAcidGasFiredReheater.GetOutletStreamName(0), hysysDataRoot.HYSYSStreams);
@@ -182,6 +182,11 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 hysysFiredReheater.OutletGas = hysysOutletGas;
                 hysysOutletGas.Source = hysysFiredReheater;
                 hysysDataRoot.HYSYSStreams.Add(hysysOutletGas);
+            }
+            else
+            {
+                conversionMessage += string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Error_ConnnectionInfo, sulsimAcidGasFiredReheater.Name);
+                return ConversionStatus.Failed;
             }
 
             if (sulsimAcidGasFiredReheater.PressureDropOrOutletPressure.Type == (int)SulsimPressureDropOrOutletPressureType.PressureDrop)
@@ -307,6 +312,11 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 hysysFiredReheater.OutletGas = hysysOutletGas;
                 hysysOutletGas.Source = hysysFiredReheater;
                 hysysDataRoot.HYSYSStreams.Add(hysysOutletGas);
+            }
+            else
+            {
+                conversionMessage += string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Error_ConnnectionInfo, sulsimFuelGasFiredReheater.Name);
+                return ConversionStatus.Failed;
             }
 
             if (sulsimFuelGasFiredReheater.PressureDropOrOutletPressure.Type == (int)SulsimPressureDropOrOutletPressureType.PressureDrop)
