@@ -66,9 +66,12 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             #region Connect Specification
 
             {
-                // Connection problems only add text to the message; the build still goes on and is
-                // reported as Success.
-                this.SetIncineratorConnectionInfo(sulsimCatalyticIncinerator, catalyticIncinerator_h, hysysDataRoot, ref conversionMessage);
+                // A missing inlet stream fails the build before the unit is added.
+                if (!this.SetIncineratorConnectionInfo(sulsimCatalyticIncinerator, catalyticIncinerator_h, hysysDataRoot, ref conversionMessage))
+                {
+                    conversionStatus = ConversionStatus.Failed;
+                    return false;
+                }
             }
 
             #endregion
@@ -163,7 +166,11 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             #region Connect Specification
 
             {
-                this.SetIncineratorConnectionInfo(sulsimThermalIncinerator, thermalIncinerator_h, hysysDataRoot, ref conversionMessage);
+                if (!this.SetIncineratorConnectionInfo(sulsimThermalIncinerator, thermalIncinerator_h, hysysDataRoot, ref conversionMessage))
+                {
+                    conversionStatus = ConversionStatus.Failed;
+                    return false;
+                }
             }
 
             #endregion
@@ -194,7 +201,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                                 case SulsimSpecificationType.Pressure:
                                     // The stack's outlet pressure becomes the combined outlet
                                     // pressure, so the incinerator's own outlet pressure is
-                                    // skipped below.
+                                    // skipped below. With a stack drop, it is used less that drop.
                                     thermalIncinerator_h.Outlet.Pressure = sulsimStack.ConvertToAbsolutePressure(sulsimStack.PressureDropOrOutletPressure.Value);
                                     thermalIncinerator_h.IsOutletPressureOfStackSpecified = true;
                                     break;
@@ -216,10 +223,10 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 }
                 else if (
                     sulsimThermalIncinerator.PressureDropOrOutletPressure.Type == SulsimSpecificationType.Pressure
-                    && thermalIncinerator_h.IncludeStack == false
+                    && thermalIncinerator_h.IsOutletPressureOfStackSpecified == false
                     )
                 {
-                    thermalIncinerator_h.Outlet.Pressure = sulsimThermalIncinerator.ConvertToAbsolutePressure(sulsimThermalIncinerator.PressureDropOrOutletPressure.Value);
+                    thermalIncinerator_h.Outlet.Pressure = sulsimThermalIncinerator.ConvertToAbsolutePressure(sulsimThermalIncinerator.PressureDropOrOutletPressure.Value) - (thermalIncinerator_h.StackDeltaP ?? 0);
                     thermalIncinerator_h.IsOutletPressureSpecified = true;
                 }
 
@@ -264,8 +271,8 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         }
 
         /// <summary>
-        /// Connects inlet, air, fuel gas and outlet streams. It always returns true, and the
-        /// message only notes a connection error.
+        /// Connects inlet, air, fuel gas and outlet streams. Returns false, with a connection error
+        /// in the message, when one of the three inlet kinds is missing.
         /// </summary>
         private bool SetIncineratorConnectionInfo(SulsimObjects.SulsimUnitOperationBase sulsimIncinerator, HYSYSObjects.UnitOperations.HYSYSIncineratorBase hysysIncinerator, HYSYSObjects.IHYSYSDataRoot hysysDataRoot, ref string conversionMessage)
         {
@@ -275,11 +282,10 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
 
             if (this.GetHYSYSInletStream(sulsimIncinerator, out stream, out airStream, out fuelGasSource) == false)
             {
-                conversionMessage += "\r\n" + SulsimConverterResources.SulsimConverter_Error_ConnnectionInfo;
+                conversionMessage += "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Error_ConnnectionInfo, sulsimIncinerator.Name);
+                return false;
             }
 
-            // Each of the three inlet kinds must be present, because a null from
-            // GetHYSYSInletStream throws on .Name.
             hysysIncinerator.Inlet = hysysIncinerator.GetHYSYSStreamByNameIfNotFoundAddDefault(stream.Name, hysysDataRoot.HYSYSStreams);
             hysysIncinerator.Air = hysysIncinerator.GetHYSYSStreamByNameIfNotFoundAddDefault(airStream.Name, hysysDataRoot.HYSYSStreams);
             hysysIncinerator.FuelGas = hysysIncinerator.GetHYSYSStreamByNameIfNotFoundAddDefault(fuelGasSource.Name, hysysDataRoot.HYSYSStreams);
@@ -303,7 +309,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
 
         /// <summary>
         /// Sorts inlets by runtime type into air, fuel gas and process gas. For each kind, the last
-        /// matching inlet wins, and a kind that is absent stays null.
+        /// matching inlet wins, and a kind that is absent stays null and makes it return false.
         /// </summary>
         private bool GetHYSYSInletStream(SulsimObjects.SulsimUnitOperationBase sulsimUnitOperation, out SulsimObjects.SulsimStream inletStream, out SulsimObjects.SulsimAirStream airStream, out SulsimObjects.SulsimFuelGasSource fuelGasSource)
         {
@@ -328,7 +334,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     }
                 }
             }
-            return true;
+            return inletStream != null && airStream != null && fuelGasSource != null;
         }
     }
 }
