@@ -64,6 +64,13 @@ namespace HYSYSConverterHelper.Tests
         }
 
         [Fact]
+        public void BypassFlowWithoutABypassOutletFailsAsNotSupported()
+        {
+            Assert.Equal(ConversionStatus.Failed, Case.Sth["BS2"].Status);
+            Assert.Contains(string.Format(R.SulsimConverter_Failed_UnitoperationNotSupported, "BS2"), Case.Sth["BS2"].Message);
+        }
+
+        [Fact]
         public void IncineratorOutletPressureLessTheStackDropIsTheProductPressure()
         {
             Assert.Equal(ConversionStatus.Success, Case.Sth["TI3"].Status);

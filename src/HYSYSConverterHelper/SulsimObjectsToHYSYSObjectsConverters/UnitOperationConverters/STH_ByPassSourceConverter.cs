@@ -84,8 +84,9 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         }
 
         /// <summary>
-        /// Builds the tee and returns false when there are fewer than two outlets. The tee has
-        /// already been added to the model before that check.
+        /// Builds the tee and returns false when there are fewer than two outlets, or when a flow
+        /// is specified and no outlet is a bypass. The tee has already been added to the model
+        /// before these checks.
         /// </summary>
         private bool CreateHYSYSTee(SulsimBypassSource sulsimObject, IHYSYSDataRoot hysysDataRoot, HYSYSStream inlet)
         {
@@ -133,11 +134,19 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     tee.Splits = valueItems;
                     break;
                 case RunOffSetType.MoleFlow:
-                    // The flow is set on the flagged bypass outlet. If no outlet is non-Normal,
-                    // this variable is still null here.
+                    // The flow is set on the flagged bypass outlet; without one there is nothing
+                    // to set it on.
+                    if (tmpByPassStream == null)
+                    {
+                        return false;
+                    }
                     tmpByPassStream.MolarFlow = sulsimObject.ByPassFractionOrOthers.Value;
                     break;
                 case RunOffSetType.MassFlow:
+                    if (tmpByPassStream == null)
+                    {
+                        return false;
+                    }
                     tmpByPassStream.MassFlow = sulsimObject.ByPassFractionOrOthers.Value;
                     break;
                 default:
