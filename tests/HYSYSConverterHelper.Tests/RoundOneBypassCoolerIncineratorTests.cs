@@ -71,6 +71,17 @@ namespace HYSYSConverterHelper.Tests
         }
 
         [Fact]
+        public void CoolerAndPreheaterWithTwoOutletsFailAndAreNotBuilt()
+        {
+            foreach (var name in new[] { "CL3", "PH3" })
+            {
+                Assert.Equal(ConversionStatus.Failed, Case.Sth[name].Status);
+                Assert.DoesNotContain(string.Format(R.SulsimConverter_Success, name), Case.Sth[name].Message);
+                Assert.DoesNotContain(Operations(Case.Flowsheet), o => o.name == name);
+            }
+        }
+
+        [Fact]
         public void IncineratorOutletPressureLessTheStackDropIsTheProductPressure()
         {
             Assert.Equal(ConversionStatus.Success, Case.Sth["TI3"].Status);

@@ -35,10 +35,10 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 }
                 else
                 {
-                    // With more than one outlet, Failed is recorded here, but execution continues
-                    // and is later overwritten by Success.
+                    // With more than one outlet the cooler fails and is not added.
                     returnValue = ConversionStatus.Failed;
                     conversionMessage = conversionMessage + "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Failed_OutletInfoNotSet, sulsimObject.Name);
+                    return returnValue;
                 }
                 if (sulsimCooler.PressureDropOrOutletPressure.Type == OperationGeneralSpecificationTypes.PressureDrop)
                 {

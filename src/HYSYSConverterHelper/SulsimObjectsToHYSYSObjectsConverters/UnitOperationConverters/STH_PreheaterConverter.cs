@@ -32,6 +32,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 {
                     conversionStatus = ConversionStatus.Failed;
                     conversionMessage += "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Failed_OutletInfoNotSet, sulsimObject.Name);
+                    return conversionStatus;
                 }
 
                 // Type 0 is a pressure drop and type 1 an outlet pressure made absolute; any other
