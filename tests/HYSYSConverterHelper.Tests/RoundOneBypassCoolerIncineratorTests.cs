@@ -82,6 +82,13 @@ namespace HYSYSConverterHelper.Tests
         }
 
         [Fact]
+        public void HydrogenationBedReportsOnlyItsSuccess()
+        {
+            Assert.Equal(ConversionStatus.Success, Case.Sth["HB3"].Status);
+            Assert.Equal(string.Format(R.SulsimConverter_Success, "HB3"), Case.Sth["HB3"].Message.Trim());
+        }
+
+        [Fact]
         public void IncineratorOutletPressureLessTheStackDropIsTheProductPressure()
         {
             Assert.Equal(ConversionStatus.Success, Case.Sth["TI3"].Status);

@@ -22,8 +22,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         {
             ConversionStatus status = ConversionStatus.Failed;
 
-            // The failure text is set first, so on success the returned message holds both the
-            // not-supported line and the success line.
+            // The failure text is set first, and on success the success line replaces it.
             conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_Failed_UnitoperationNotSupported, sulsimObject.Name);
             SulsimObjects.SulsimHydrogenationBed hydrogenationBed = sulsimObject as SulsimObjects.SulsimHydrogenationBed;
 
@@ -63,7 +62,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 hydrogenationBed_h.OutletGas = hydrogenationBed_h.GetHYSYSStreamByNameIfNotFoundAddDefault(hydrogenationBed.GetOutletStreamName(0), hysysDataRoot.HYSYSStreams);
 
                 status = ConversionStatus.Success;
-                conversionMessage += "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Success, sulsimObject.Name);
+                conversionMessage = "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Success, sulsimObject.Name);
             }
 
             return status;
