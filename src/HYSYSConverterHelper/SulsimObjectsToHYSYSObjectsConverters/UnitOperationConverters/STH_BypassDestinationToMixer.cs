@@ -53,6 +53,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     HYSYSStream hysysValveOutlet = new HYSYSStream(NameGenerator.GenerateStreamName());
                     hysysValveOutlet.Source = hysysValve;
                     hysysValve.Inlet = hysysMixer.Outlet;
+                    hysysMixer.Outlet.Destination = hysysValve;
                     hysysValve.Outlet = hysysValveOutlet;
                     hysysValve.DeltaP = sulsimBypassDsit.PressureDropOrOutletPressure.Value;
                     //Rearrange connection of sulsim destination object.

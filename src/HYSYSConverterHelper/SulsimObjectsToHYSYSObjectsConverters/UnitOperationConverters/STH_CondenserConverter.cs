@@ -66,6 +66,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             {
                 HYSYSStream fakeOutlet = new HYSYSStream(NameGenerator.GenerateStreamName());
                 hysysDataRoot.HYSYSStreams.Add(fakeOutlet);
+                fakeOutlet.Source = hysysCondenser;
                 hysysCondenser.Vapor = fakeOutlet;
                 //Inlet
                 hysysCondenser.Inlet = hysysCondenser.GetHYSYSStreamByNameIfNotFoundAddDefault(condenserInlet.Name, hysysDataRoot.HYSYSStreams);

@@ -370,6 +370,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 newAirGasStream.Source = heater;
                 newAirGasStream.Destination = hysysSelectiveOxidationConverter;
                 heater.Inlet = hysysSelectiveOxidationConverter.AirStream;
+                heater.Inlet.Destination = heater;
                 heater.Outlet = newAirGasStream;
                 // From here on the converter's AirStream is the heated stream, not the one from
                 // the source model.
