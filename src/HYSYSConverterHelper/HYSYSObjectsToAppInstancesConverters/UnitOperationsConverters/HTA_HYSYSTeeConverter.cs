@@ -99,10 +99,12 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 }
 
                 ResourceCleaner.ReleaseComObjectHelper(ref sruTee);
-                // This sets Success unconditionally, so the warning status from the catch above is
-                // replaced.
-                conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_Success, teeData.Name);
-                conversionStatus = ConversionStatus.Success;
+                // Success only when the catch above raised no warning, which is kept otherwise.
+                if (conversionStatus != ConversionStatus.SuccessWithWarning)
+                {
+                    conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_Success, teeData.Name);
+                    conversionStatus = ConversionStatus.Success;
+                }
             }
             return conversionStatus;
         }
