@@ -26,9 +26,11 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.StreamsConve
             ConversionStatus resultFlag = ConversionStatus.NotStarted;
             conversionMessage = "";
             _hysysStream = hysysObjectData as HYSYSStream;
-            // The status and message from SetupStream are overwritten below, so a failed setup is
-            // still reported as Success.
-            SetupStream(out resultFlag, out conversionMessage);
+            // A failed setup is reported with the status and message from SetupStream.
+            if (!SetupStream(out resultFlag, out conversionMessage))
+            {
+                return resultFlag;
+            }
             conversionMessage = "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Stream_Success, _hysysStream.Name);
             return ConversionStatus.Success;
         }
@@ -98,6 +100,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.StreamsConve
             }
             catch (Exception e)
             {
+                conversionStatus = ConversionStatus.Failed;
                 conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_SetupStreamDataFailed, _hysysStream.Name);
                 DataLogger.WriteContentToLogFile(conversionMessage + "\r\nMessage: " + e.Message + "\r\nStack trace: " + e.StackTrace, false, PermissibleColor.defaultColor, true);
                 return false;
