@@ -29,20 +29,25 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 return ConversionStatus.Failed;
             }
 
-            BuildValveOp();
+            if (!BuildValveOp())
+            {
+                conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_Failed_UONotCreated, hysysObjectData.Name);
+                return ConversionStatus.Failed;
+            }
 
             conversionMessage += "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Success, hysysObjectData.Name);
             return ConversionStatus.Success;
         }
         #endregion
         #region Private method
-        private void BuildValveOp()
+        private bool BuildValveOp()
         {
+            Belnelia.HYSYS.ProcessStream productStream = null;
             try
             {
                 m_hyValve = _sruFlowsheet[Type.Missing].Add(m_valveData.Name, @"ValveOpObject") as Belnelia.HYSYS.Valve;
                 m_hyValve.FeedStream = GetMaterialStream(m_valveData.Inlet.Name);
-                var productStream = GetMaterialStream(m_valveData.Outlet.Name);
+                productStream = GetMaterialStream(m_valveData.Outlet.Name);
                 m_hyValve.ProductStream = productStream;
                 bool setPout = false;
                 // Outlet pressure takes priority over pressure drop. If the product stream's
@@ -59,19 +64,22 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     var pDrop = m_hyValve.PressureDrop;
                     if (pDrop.CanModify)
                     {
-                        m_hyValve.PressureDrop.SetValue(m_valveData.DeltaP.Value, DefaultUnit.UnitsDic[UnitsBasis.DeltaP]);
+                        pDrop.SetValue(m_valveData.DeltaP.Value, DefaultUnit.UnitsDic[UnitsBasis.DeltaP]);
                     }
                     ResourceCleaner.ReleaseComObjectHelper(ref pDrop);
                 }
-                ResourceCleaner.ReleaseComObjectHelper(ref productStream);
+                return true;
             }
             catch (Exception e)
             {
                 DataLogger.WriteContentToLogFile(string.Format("Error occured while BuildValveOp {0}\r\nMessage: {1}\r\nStack: {2}", m_valveData.Name, e.Message, e.StackTrace), true);
+                return false;
             }
             finally
             {
-                // The valve reference is released whether or not construction succeeded.
+                // The valve and product stream references are released whether or not
+                // construction succeeded.
+                ResourceCleaner.ReleaseComObjectHelper(ref productStream);
                 ResourceCleaner.ReleaseComObjectHelper(ref m_hyValve);
             }
         }
