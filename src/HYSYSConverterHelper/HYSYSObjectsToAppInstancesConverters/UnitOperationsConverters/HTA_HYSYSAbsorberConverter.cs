@@ -124,7 +124,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 }
 
                 // Appended after a line break so that messages from earlier items are kept.
-                conversionMessage = string.Concat(conversionMessage, "\r\n", string.Format(SulsimConverterResources.SulsimConverter_Success_EmpiricalReactionFurnaceParametersData, hysysAmineAbsorber.Name));
+                conversionMessage = string.Concat(conversionMessage, "\r\n", string.Format(SulsimConverterResources.SulsimConverter_Success, hysysAmineAbsorber.Name));
                 conversionStatus = ConversionStatus.Success;
             }
             // Returns true even when the cast fails; the outcome is carried by conversionStatus.
@@ -165,7 +165,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     sruRedoxAbsorber.VentH2SConcValue = hysysRedoxAbsorber.ConcentrationofH2SInVent.Value / 10000.0;
                 }
 
-                conversionMessage = string.Concat(conversionMessage, "\r\n", string.Format(SulsimConverterResources.SulsimConverter_Success_EmpiricalReactionFurnaceParametersData, hysysRedoxAbsorber.Name));
+                conversionMessage = string.Concat(conversionMessage, "\r\n", string.Format(SulsimConverterResources.SulsimConverter_Success, hysysRedoxAbsorber.Name));
                 conversionStatus = ConversionStatus.Success;
             }
             return true;
