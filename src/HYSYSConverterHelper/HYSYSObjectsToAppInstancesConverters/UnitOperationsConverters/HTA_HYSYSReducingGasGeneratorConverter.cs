@@ -134,9 +134,8 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
             }
 
             var conversionStatus = ConversionStatus.Success;
-            // This assignment replaces the message, so any burn type warning built above is lost
-            // from the returned text and is kept only in the log.
-            conversionMessage = string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Success, hySysFiredReheater.Name);
+            // The success text goes before any burn type warning built above, which is kept.
+            conversionMessage = string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Success, hySysFiredReheater.Name) + conversionMessage;
             return conversionStatus;
         }
 
