@@ -78,6 +78,8 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 if (this.CreateCooler(ref inlet, ref outlet, data))
                     bSUCCESS = true;
             }
+            CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.ProcessStream>(ref inlet, false);
+            CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.ProcessStream>(ref outlet, false);
 
             if (bSUCCESS)
             {
