@@ -72,7 +72,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
 			// Delta P
 			if (hySysFiredReheater.DeltaP != null)
 			{
-                reducingGasGenerator.DeltaP.SetValue((double)hySysFiredReheater.DeltaP, HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.DELTA_P]);
+                deltaP.SetValue((double)hySysFiredReheater.DeltaP, HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.DELTA_P]);
 			}
             else
             {
