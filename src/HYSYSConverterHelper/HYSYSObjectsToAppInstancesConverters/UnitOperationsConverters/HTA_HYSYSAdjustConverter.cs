@@ -80,8 +80,8 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                         adjustedVarUnitsBasis = HYSYSObjects.UnitsBasis.Temperature;
                         break;
                     // Duty is taken from a heater or cooler; if the object type is neither or the
-                    // lookup fails, the adjusted variable stays null while the basis is still
-                    // power.
+                    // lookup fails, the adjusted variable stays null and the conversion fails
+                    // below.
                     case "Duty": //Special handling of duty. Because duty may be a property of heater/cooler
                         if (hysysAdjust.AdjustedVariable.ObjectType == typeof(HYSYSHeater))
                         {
@@ -95,6 +95,8 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                             if (cooler != null)
                                 adjustedRealVariable = cooler.Duty;
                         }
+                        if (adjustedRealVariable == null)
+                            conversionMessage += string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Failed_UnitoperationNotSupported, hysysAdjust.Name);
                         adjustedVarUnitsBasis = HYSYSObjects.UnitsBasis.AbsolutePower;
                         break;
                     default:
@@ -114,6 +116,12 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
             // below.
             RealVariable targetRealVariable = GetTargetVariable(hysysAdjust, ref conversionMessage, out targetVarUnitsBasis);
             adjustCreated.TargetVariable = targetRealVariable;
+            // Without both variables the adjust cannot be solved; it stays in the flowsheet.
+            if (adjustedRealVariable == null || targetRealVariable == null)
+            {
+                conversionStatus = ConversionStatus.Failed;
+                return conversionStatus;
+            }
 
             // Set target value.
             try
@@ -273,7 +281,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 else
                 {
                     // Other unit-operation targets leave the target null with an error message,
-                    // while conversion continues.
+                    // and the conversion fails.
                     targetRealVariable = null;
                     unitsBasis = HYSYSObjects.UnitsBasis.MolarFlow;
                     conversionMessage += string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Error_AdjustObjectTypeUnitoperationNotHandled, hysysAdjust.TargetVariable.ObjectName);
