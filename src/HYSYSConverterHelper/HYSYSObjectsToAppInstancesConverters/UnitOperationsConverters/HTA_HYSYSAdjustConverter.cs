@@ -151,7 +151,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
             {
                 // Any failure while setting the target aborts the conversion with Failed and is
                 // logged with its stack trace; the created operation stays in the flowsheet.
-                conversionMessage = "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_SetTargetValueFailed, hysysAdjust.Name);
+                conversionMessage += "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_SetTargetValueFailed, hysysAdjust.Name);
                 conversionStatus = ConversionStatus.Failed;
                 DataLogger.WriteContentToLogFile(conversionMessage + "\r\nMessage: " + ex.Message + "\r\nStack trace: " + ex.StackTrace, false, PermissibleColor.Default, true, true);
                 return conversionStatus;
