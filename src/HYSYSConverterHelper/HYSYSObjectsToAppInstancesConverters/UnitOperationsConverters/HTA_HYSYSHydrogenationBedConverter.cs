@@ -44,7 +44,10 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_Success, hysysObjectData.Name);
                 }
                 else
+                {
+                    retVal = ConversionStatus.Failed;
                     conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_Failed_UONotCreated, hysysObjectData.Name);
+                }
             }
             return retVal;
         }
