@@ -60,10 +60,11 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
         private bool SetupHydrogenationBed(HYSYSHydrogenationBed hysysHydrogenationBed)
         {
             bool res = false;
-            Belnelia.HYSYS.SRUHydrogenationBed sruBed = this._sruFlowsheet.UnitOperations.Add(hysysHydrogenationBed.Name, "SRUHydrogenationBed")
-                as Belnelia.HYSYS.SRUHydrogenationBed;
+            Belnelia.HYSYS.SRUHydrogenationBed sruBed = null;
             try
             {
+                sruBed = this._sruFlowsheet.UnitOperations.Add(hysysHydrogenationBed.Name, "SRUHydrogenationBed")
+                    as Belnelia.HYSYS.SRUHydrogenationBed;
                 if (sruBed != null)
                 {
                     var inlet = this.GetMaterialStream(hysysHydrogenationBed.InletGas.Name);
