@@ -61,14 +61,15 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
         {
             bool res = false;
             Belnelia.HYSYS.SRUHydrogenationBed sruBed = null;
+            Belnelia.HYSYS.ProcessStream inlet = null, outlet = null;
             try
             {
                 sruBed = this._sruFlowsheet.UnitOperations.Add(hysysHydrogenationBed.Name, "SRUHydrogenationBed")
                     as Belnelia.HYSYS.SRUHydrogenationBed;
                 if (sruBed != null)
                 {
-                    var inlet = this.GetMaterialStream(hysysHydrogenationBed.InletGas.Name);
-                    var outlet = this.GetMaterialStream(hysysHydrogenationBed.OutletGas.Name);
+                    inlet = this.GetMaterialStream(hysysHydrogenationBed.InletGas.Name);
+                    outlet = this.GetMaterialStream(hysysHydrogenationBed.OutletGas.Name);
 
                     // value assignment
                     if (hysysHydrogenationBed.DeltaP.HasValue)
@@ -122,8 +123,6 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     // stream assignment
                     sruBed.FeedStream = inlet;
                     sruBed.ProductStream = outlet;
-                    CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.ProcessStream>(ref inlet, false);
-                    CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.ProcessStream>(ref outlet, false);
                     res = true;
                 }
             }
@@ -134,6 +133,8 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
             }
             finally
             {
+                CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.ProcessStream>(ref inlet, false);
+                CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.ProcessStream>(ref outlet, false);
                 CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.SRUHydrogenationBed>(ref sruBed, false);
             }
             return res;
