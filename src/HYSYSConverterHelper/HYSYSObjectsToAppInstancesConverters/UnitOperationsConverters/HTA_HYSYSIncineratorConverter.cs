@@ -107,8 +107,10 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 for(int i = 0; i < breakthroughCompositions.Length; i++)
                 {
                     var compName = breakthroughCompostionNames[i];
-                    // Every target component name must be a key in the source dictionary here,
-                    // unlike the thermal path, which skips names it lacks.
+                    // As on the thermal path, components missing from the source keep the value
+                    // the unit already had.
+                    if (!hysysCatalyticIncinerator.Breakthrough.ContainsKey(compName))
+                        continue;
                     var compValue = hysysCatalyticIncinerator.Breakthrough[compName];
 
                     breakthroughCompositions[i] = (compValue * 100);
