@@ -78,9 +78,9 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 // setup pressure drops
 
                 if (hysysHeatExchanger.TubeSideDeltaP.HasValue)
-                    hexchanger.TubeSidePressureDrop.SetValue(hysysHeatExchanger.TubeSideDeltaP.Value, DefaultUnit.UnitsDic[UnitsBasis.Pressure]);
+                    hexchanger.TubeSidePressureDrop.SetValue(hysysHeatExchanger.TubeSideDeltaP.Value, DefaultUnit.UnitsDic[UnitsBasis.PressureDrop]);
                 if (hysysHeatExchanger.ShellSideDeltaP.HasValue)
-                    hexchanger.ShellSidePressureDrop.SetValue(hysysHeatExchanger.ShellSideDeltaP.Value, DefaultUnit.UnitsDic[UnitsBasis.Pressure]);
+                    hexchanger.ShellSidePressureDrop.SetValue(hysysHeatExchanger.ShellSideDeltaP.Value, DefaultUnit.UnitsDic[UnitsBasis.PressureDrop]);
 
                 conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_Success, hysysHeatExchanger.Name);
                 retVal = ConversionStatus.Success;
