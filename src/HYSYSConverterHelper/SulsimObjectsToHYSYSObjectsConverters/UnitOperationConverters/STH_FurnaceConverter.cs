@@ -110,7 +110,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             }
             // The 'as' result is tested with 'is', so this is true only when feeds[0] is a
             // non-null air stream. Otherwise feeds[1] is taken as the air stream whether or not it
-            // is one, so sulsimAirStream can still be null here.
+            // is one, and when it is not, no air stream is found and false is returned.
             if (feeds[0] as SulsimAirStream is SulsimAirStream)
             {
                 sulsimAirStream = feeds[0] as SulsimAirStream;
@@ -122,7 +122,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 sulsimStream = feeds[0];
             }
 
-            return true;
+            return sulsimAirStream != null;
         }
 
         // @abstract 函数用于判断是否有进料流，返回空气流和油气流。两室炉
@@ -154,7 +154,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 {
                     // Pipe type SULSIM_1 marks the chamber-1 gas; every other pipe type goes to
                     // chamber 2. If two gas streams share a type, the later one overwrites the
-                    // earlier and the other output stays null.
+                    // earlier, the other output stays null and the match fails.
                     if ((stream as SulsimStream).SulsimPipeType == EnumPipeType.SULSIM_1)
                     {
                         sulsimStreamToChamber1 = stream;
@@ -172,7 +172,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 }
             }
 
-            return true;
+            return sulsimAirStream != null && sulsimStreamToChamber1 != null && sulsimStreamToChamber2 != null;
         }
         #endregion
 
@@ -186,9 +186,11 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         {
             SulsimEmpiricalReactionFurnace sulsimEmpiricalReactionFurnace = sulsimUnitoperation as SulsimEmpiricalReactionFurnace;
             HYSYSSingleChamberReactionFurnace newSingleChamberReactionFurnace = new HYSYSSingleChamberReactionFurnace(sulsimUnitoperation.Name);
-            // The success status and message from this call are overwritten at the end of this
-            // method, so a connection failure here does not stop the furnace from being added.
-            BuildConnection(sulsimEmpiricalReactionFurnace, hysysDataRoot, newSingleChamberReactionFurnace, ref conversionMessage, ref conversionStatus);
+            // A connection failure leaves its Failed status and message, and the furnace is not added.
+            if (!BuildConnection(sulsimEmpiricalReactionFurnace, hysysDataRoot, newSingleChamberReactionFurnace, ref conversionMessage, ref conversionStatus))
+            {
+                return false;
+            }
             // Setup data for Empirical Reaction Furnace.
             // Furnace Model.
             newSingleChamberReactionFurnace.FurnaceModel = FurnaceModel.ModelEmpiricalRelationship;
@@ -287,7 +289,10 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
 
             // The connection is set up before pressure and air data, because the air and outlet
             // settings below write into the linked streams.
-            this.BuildConnection(sulsimThermodynamicReactionFurnace, hysysDataRoot, newSingleChamberReactionFurnace, ref conversionMessage, ref conversionStatus);
+            if (!this.BuildConnection(sulsimThermodynamicReactionFurnace, hysysDataRoot, newSingleChamberReactionFurnace, ref conversionMessage, ref conversionStatus))
+            {
+                return false;
+            }
 
             // Setup data for Thermodynamic Reaction Furnace.
             // Furnace Model.
@@ -359,7 +364,10 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         {
             SulsimOutletKnownReactionFurnace sulsimOutletKnownReactionFurnace = sulsimUnitoperation as SulsimOutletKnownReactionFurnace;
             HYSYSSingleChamberReactionFurnace newSingleChamberReactionFurnace = new HYSYSSingleChamberReactionFurnace(sulsimUnitoperation.Name);
-            this.BuildConnection(sulsimOutletKnownReactionFurnace, hysysDataRoot, newSingleChamberReactionFurnace, ref conversionMessage, ref conversionStatus);
+            if (!this.BuildConnection(sulsimOutletKnownReactionFurnace, hysysDataRoot, newSingleChamberReactionFurnace, ref conversionMessage, ref conversionStatus))
+            {
+                return false;
+            }
 
             // Setup data for Outlet Known Reaction Furnace.
             // Furnace Model.
@@ -409,9 +417,12 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             // model, residual and air fields feed the two-chamber furnace.
             SulsimEmpiricalReactionFurnace sulsimEmpiricalReactionFurnace = sulsimUnitoperation as SulsimEmpiricalReactionFurnace;
             HYSYSTwoChamberReactionFurnace newTwoChamberReactionFurnace = new HYSYSTwoChamberReactionFurnace(sulsimUnitoperation.Name);
-            // The connection step accepts only a two-chamber source; on failure the status is
-            // overwritten by the later steps.
-            this.BuildConnectionForTwoChamberReactionFurnace(sulsimEmpiricalReactionFurnace, hysysDataRoot, newTwoChamberReactionFurnace, ref conversionMessage, ref conversionStatus);
+            // The connection step accepts only a two-chamber source; on failure the furnace is not
+            // added and the step's Failed status stands.
+            if (!this.BuildConnectionForTwoChamberReactionFurnace(sulsimEmpiricalReactionFurnace, hysysDataRoot, newTwoChamberReactionFurnace, ref conversionMessage, ref conversionStatus))
+            {
+                return false;
+            }
             // Setup data for Empirical Reaction Furnace.
             // Furnace Model.
             newTwoChamberReactionFurnace.FurnaceModel = FurnaceModel.ModelEmpiricalRelationship;
@@ -511,9 +522,14 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
 
             SulsimAirStream sulsimAirStream;
             SulsimStream sulsimStream;
-            // The return value is not checked, so with a wrong inlet count both streams stay null
-            // and the name lookups below throw.
-            this.GetFeedStream(sulsimReactionFurnace.Inlets, out sulsimAirStream, out sulsimStream);
+            // As for the two-chamber furnace, an inlet mismatch is reported and stops the
+            // connection step before any stream lookup.
+            if (!this.GetFeedStream(sulsimReactionFurnace.Inlets, out sulsimAirStream, out sulsimStream))
+            {
+                conversionMessage = conversionMessage + "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Error_ConnnectionInfo, sulsimReactionFurnace.Name);
+                conversionStatus = ConversionStatus.Failed;
+                return false;
+            }
             
             // Add default hysys streams.
             singleChamberReactionFurnace.AirStream = hysysDataRoot.HYSYSStreams.FirstOrDefault(x => x.Name == sulsimAirStream.Name);
@@ -558,8 +574,8 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             SulsimAirStream sulsimAirStream;
             SulsimStream sulsimStreamToChamber1;
             SulsimStream sulsimStreamToChamber2;
-            // Unlike the single-chamber path, an inlet mismatch here is reported and stops the
-            // connection step before any stream lookup.
+            // An inlet mismatch is reported and stops the connection step before any stream
+            // lookup.
             if (!this.GetFeedStreamForTwoChamberReactionFurnace(sulsimReactionFurnace.Inlets, out sulsimAirStream, out sulsimStreamToChamber1,out sulsimStreamToChamber2))
             {
                 conversionMessage = conversionMessage + "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Error_ConnnectionInfo, sulsimReactionFurnace.Name);
