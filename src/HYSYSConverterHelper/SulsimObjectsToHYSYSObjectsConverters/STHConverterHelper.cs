@@ -26,10 +26,11 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters
             existedDownStreamHysysUnitoperations = new List<HYSYSUnitOperationBase>();
             foreach (var sOutletStream in outletStreams)
             {
-                // A stream without a target gives a null here, and the lookup below then throws.
+                // A stream without a target, such as a final product, gives a null here and is
+                // skipped.
                 SulsimObjects.SulsimUnitOperationBase sDownstreamOperation = sOutletStream.Target;
 
-                if (exitstingHysysUnitOperations.TryGetValue(sDownstreamOperation.Name, out HYSYSUnitOperationBase downStreamHysysUnitoperation))
+                if (sDownstreamOperation != null && exitstingHysysUnitOperations.TryGetValue(sDownstreamOperation.Name, out HYSYSUnitOperationBase downStreamHysysUnitoperation))
                 {
                     outputEngain = true;
 

@@ -87,10 +87,11 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     hysysRecycle.Inlet = hysysAbsorber.RecycleOutlet = recycleAbsorberOutlet;
                 }
                 // In the Sulsim model, the first downstream unit fed by the recycle outlet gets
-                // the product stream instead, and any matching inlet is removed first.
+                // the product stream instead, and any matching inlet is removed first. An outlet
+                // without a target is passed over.
                 foreach (var stream in sulsimAmineAbsorber.Outlets) {
                     SulsimObjects.SulsimUnitOperationBase recycleTargetUnit = stream.Target;
-                    if (recycleTargetUnit.Inlets.FirstOrDefault(x => x.Name == hysysRecycle.Inlet.Name)!=null) {
+                    if (recycleTargetUnit?.Inlets.FirstOrDefault(x => x.Name == hysysRecycle.Inlet.Name)!=null) {
                         for (int i = 0; i < recycleTargetUnit.Inlets.Count; i++) {
                             // RemoveAt inside a rising loop skips the element that slides into
                             // place, so two adjacent same-named inlets would leave one behind.
@@ -115,26 +116,26 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                             for (int i = 0; i < hysysConnectionUnitInlets.Count; i++) {
                                 var connectionInfo=hysysConnectionUnitInlets[i];
                                 if (connectionInfo.CorrespondingStream != null) {
-                                    // Single-stream ports are set by reflection through the
-                                    // property named like the port; a port with no matching
-                                    // property is left as it is.
+                                    // Single-stream ports fed by the recycle outlet are set by
+                                    // reflection through the property named like the port; a
+                                    // port with no matching property is left as it is.
                                     PropertyInfo piStream = outletUnit.GetType().GetProperty(connectionInfo.PortName);
-                                    if (piStream != null) {
+                                    if (piStream != null && connectionInfo.CorrespondingStream.Name == hysysAbsorber.RecycleOutlet.Name) {
                                         piStream.SetValue(outletUnit, productStream, System.Reflection.BindingFlags.SetProperty, null, null, null);
                                     }
 
                                 }
                                 else if (connectionInfo.CorrespondingStreams != null) {
                                     // For multi-stream ports, the first stream named like the
-                                    // recycle outlet is removed, then the product stream is added
-                                    // even when none matched.
+                                    // recycle outlet is removed and the product stream added;
+                                    // a port without one is left as it is.
                                     for (int j = 0; j < connectionInfo.CorrespondingStreams.Count; j++) {
                                         if (connectionInfo.CorrespondingStreams[j].Name==hysysAbsorber.RecycleOutlet.Name) {
                                             connectionInfo.CorrespondingStreams.RemoveAt(j);
+                                            connectionInfo.CorrespondingStreams.Add(productStream);
                                             break;
                                         }
                                     }
-                                    connectionInfo.CorrespondingStreams.Add(productStream);
                                 }
 
                             }
