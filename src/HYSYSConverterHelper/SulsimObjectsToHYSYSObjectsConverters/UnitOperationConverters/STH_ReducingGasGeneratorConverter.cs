@@ -14,7 +14,8 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         #region public functions
 
         /// <summary>
-        /// Accepts both generator types and reports Success whenever the type check passes.
+        /// Accepts both generator types and reports Success unless a fuel or air flow is specified
+        /// without that inlet.
         /// </summary>
         public ConversionStatus ConvertSulsimObjectToHYSYSObject(SulsimObjects.SulsimDataBase sulsimObject, HYSYSObjects.IHYSYSDataRoot hysysDataRoot, out string conversionMessage)
         {
@@ -26,7 +27,11 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 return ConversionStatus.Failed;
             }
 
-            this.SetReducingGasGenerator(sulsimObject, hysysDataRoot);
+            if (!this.SetReducingGasGenerator(sulsimObject, hysysDataRoot))
+            {
+                conversionMessage += "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Error_ConnnectionInfo, sulsimObject.Name);
+                return ConversionStatus.Failed;
+            }
             ConversionStatus status = ConversionStatus.Success;
 
             conversionMessage += "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Success, sulsimObject.Name);
@@ -52,8 +57,9 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             SulsimObjects.SulsimFuelGasSource fuelGas;
             SulsimObjects.SulsimStream sulsimInletStream;
             SulsimObjects.SulsimHydrogenGas sulsimHydrogenGas;
-            // Air, fuel, process and hydrogen inlets are each optional. Only the ones found are
-            // wired, and each marks this unit as its destination.
+            // Air, fuel, process and hydrogen inlets are each optional, unless a fuel or air flow
+            // is specified. Only the ones found are wired, and each marks this unit as its
+            // destination.
             this.GetInletStreams(sulsimReducingGasGenerator, out airStream, out fuelGas, out sulsimInletStream, out sulsimHydrogenGas);
 
             #region connection
@@ -115,10 +121,15 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 hysysReducingGasGenerator.OutletGas.Temperature = sulsimReducingGasGenerator.OutletTemperatureOrFuelFlowMolarOrFuelFlowMass.Value;
             }
             else
-            if (sulsimReducingGasGenerator.OutletTemperatureOrFuelFlowMolarOrFuelFlowMass.Type == SulsimSpecificationType.FuelMol)
+            if (hysysReducingGasGenerator.Fuel == null)
             {
                 // Fuel and Air are assigned only when those inlets exist; a flow spec with the
-                // inlet absent throws here.
+                // inlet absent fails.
+                return false;
+            }
+            else
+            if (sulsimReducingGasGenerator.OutletTemperatureOrFuelFlowMolarOrFuelFlowMass.Type == SulsimSpecificationType.FuelMol)
+            {
                 hysysReducingGasGenerator.Fuel.MolarFlow = sulsimReducingGasGenerator.OutletTemperatureOrFuelFlowMolarOrFuelFlowMass.Value;
             }
             else
@@ -130,6 +141,11 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             if (sulsimReducingGasGenerator.BurnStoichiometryOrAirFlowMalorOrAirFlowMass.Type == SulsimSpecificationType.BurnStoiciometry)
             {
                 hysysReducingGasGenerator.BurnStoichiometry = sulsimReducingGasGenerator.BurnStoichiometryOrAirFlowMalorOrAirFlowMass.Value;
+            }
+            else
+            if (hysysReducingGasGenerator.Air == null)
+            {
+                return false;
             }
             else
             if (sulsimReducingGasGenerator.BurnStoichiometryOrAirFlowMalorOrAirFlowMass.Type == SulsimSpecificationType.AirMol)
