@@ -38,7 +38,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 }
 
                 // Exactly one outlet reuses the named stream, none gets a generated stream, and
-                // more than one is reported as a warning with the outlet left unset.
+                // more than one is reported as a warning with the outlet left unset and no valve.
                 if (sulsimSourceGasInlet.Outlets.Count == 1)
                 {
                     hysysMixer.Outlet = hysysMixer.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimSourceGasInlet.GetOutletStreamName(0), hysysDataRoot.HYSYSStreams);
@@ -57,7 +57,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 }
 
                 //设置Inlet的压力降
-                if (!sulsimSourceGasInlet.PressureDropOrOutletPressure.Value.IsSulsimDoubleValueEmpty() && sulsimSourceGasInlet.PressureDropOrOutletPressure.Value != 0)
+                if (!sulsimSourceGasInlet.PressureDropOrOutletPressure.Value.IsSulsimDoubleValueEmpty() && sulsimSourceGasInlet.PressureDropOrOutletPressure.Value != 0 && hysysMixer.Outlet != null)
                 {
                     var hysysValve = new HYSYSObjects.UnitOperations.HYSYSValve(NameGenerator.GenerateUnitOperationName("V"));
                     //需要创建一个临时的Inlet Stream，作为Valve和原先mixer出口Stream之间的连接
