@@ -17,8 +17,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 var quenchSection = sulsimObject as SulsimObjects.SulsimQuenchSection;
                 var hysysQuenchSection = new HYSYSObjects.UnitOperations.HYSYSQuenchSection(sulsimObject.Name);
                 hysysQuenchSection.InletGas = hysysQuenchSection.GetHYSYSStreamByNameIfNotFoundAddDefault(quenchSection.Inlets[0].Name, hysysDataRoot.HYSYSStreams);
-                // With two or more outlets OutletGas stays null, and an outlet pressure or
-                // temperature spec below would then throw.
+                // Two or more outlets fail: the quench section has one gas outlet.
                 if (quenchSection.Outlets.Count == 1)
                 {
                     hysysQuenchSection.OutletGas = hysysQuenchSection.GetHYSYSStreamByNameIfNotFoundAddDefault(quenchSection.GetOutletStreamName(0), hysysDataRoot.HYSYSStreams);
@@ -29,6 +28,11 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     hysysDataRoot.HYSYSStreams.Add(fakeOutlet);
                     fakeOutlet.Source = hysysQuenchSection;
                     hysysQuenchSection.OutletGas = fakeOutlet;
+                }
+                else
+                {
+                    conversionMessage = "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Failed_OutletInfoNotSet, sulsimObject.Name);
+                    return ConversionStatus.Failed;
                 }
 
                 if(quenchSection.PressureDropOrOutletPressure.Type == 0)
