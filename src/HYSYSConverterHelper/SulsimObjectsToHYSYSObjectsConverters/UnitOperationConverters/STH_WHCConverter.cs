@@ -21,10 +21,9 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 var preUO = whc.Inlets[0].Source;
                 var sucUO = whc.Outlets[0].Target;
 
-                // Both Remove calls must succeed, and they short-circuit; if the first succeeds
-                // and the second fails, the predecessor has already lost the link when the method
-                // returns Failed.
-                if (sucUO != null && preUO.Outlets.Remove(whc.Inlets[0]) && sucUO.Inlets.Remove(whc.Outlets[0]))
+                // The predecessor keeps the inlet stream as its outlet, since that stream now feeds
+                // the successor; only the successor's link is removed, so a failure changes nothing.
+                if (sucUO != null && preUO.Outlets.Contains(whc.Inlets[0]) && sucUO.Inlets.Remove(whc.Outlets[0]))
                 {
                     //删除Hysys的方法：把对应的Inlet和Outlet删掉
                     var deleteStr = hysysDataRoot.HYSYSStreams.FirstOrDefault(x => x.Name == whc.Outlets[0].Name);
