@@ -160,14 +160,14 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     var dTemperature = heater.DeltaT;
                     if (HYSYSRealVariableHelper.IsEmpty(dTemperature))
                     {
-                        outlet.Temperature.SetValue(data.OutletT.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.DeltaTemperature]);
+                        outlet.Temperature.SetValue(data.OutletT.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.Temperature]);
                     }
                     else
                     {
                         if (dTemperature.CanModify)
                         {
                             dTemperature.Erase();
-                            outlet.Temperature.SetValue(data.OutletT.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.DeltaTemperature]);
+                            outlet.Temperature.SetValue(data.OutletT.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.Temperature]);
                         }
                     }
                     CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.RealVariable>(ref dTemperature, false);
@@ -243,14 +243,14 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     var dTemperature = cooler.DeltaT;
                     if (HYSYSRealVariableHelper.IsEmpty(dTemperature))
                     {
-                        outlet.Temperature.SetValue(data.OutletT.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.DeltaTemperature]);
+                        outlet.Temperature.SetValue(data.OutletT.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.Temperature]);
                     }
                     else
                     {
                         if (dTemperature.CanModify)
                         {
                             dTemperature.Erase();
-                            outlet.Temperature.SetValue(data.OutletT.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.DeltaTemperature]);
+                            outlet.Temperature.SetValue(data.OutletT.Value, HYSYSObjects.DefaultUnit.UnitsDic[HYSYSObjects.UnitsBasis.Temperature]);
                         }
                     }
                     CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.RealVariable>(ref dTemperature, false);
