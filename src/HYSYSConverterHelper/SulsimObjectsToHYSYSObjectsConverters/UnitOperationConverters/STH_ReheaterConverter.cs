@@ -816,14 +816,28 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         private bool AddAdjustForOutletTemperature(HYSYSMixerForHotGasBypass hysysMixerForHotGasBypass, double targetValue, IHYSYSDataRoot hysysDataRoot)
         {
             HYSYSAdjust hysysAdjust = new HYSYSAdjust(NameGenerator.GenerateUnitOperationName("ADJ"));
-            hysysAdjust.AdjustedVariable.ObjectName = (hysysMixerForHotGasBypass.IsValveAddedForBypassStream ? hysysMixerForHotGasBypass.PreviousBypassStream : hysysMixerForHotGasBypass.ByPassStream).Name;
+            if (hysysMixerForHotGasBypass.IsValveAddedForBypassStream)
+            {
+                hysysAdjust.AdjustedVariable.ObjectName = hysysMixerForHotGasBypass.PreviousBypassStream.Name;
+            }
+            else
+            {
+                hysysAdjust.AdjustedVariable.ObjectName = hysysMixerForHotGasBypass.ByPassStream.Name;
+            }
             hysysAdjust.AdjustedVariable.VariableName = "Molar Flow";
 
             hysysAdjust.TargetVariable.ObjectName = hysysMixerForHotGasBypass.Outlet.Name;
             hysysAdjust.TargetVariable.VariableName = "Temperature";
             hysysAdjust.TargetValue.TargetValueSource = TargetValueSource.SpecifiedTargetValue;
             hysysAdjust.TargetValue.ValueDefine.SpecifiedTargetValue = targetValue;
-            (hysysMixerForHotGasBypass.IsValveAddedForBypassStream ? hysysMixerForHotGasBypass.PreviousBypassStream : hysysMixerForHotGasBypass.ByPassStream).MolarFlow = 10;
+            if (hysysMixerForHotGasBypass.IsValveAddedForBypassStream)
+            {
+                hysysMixerForHotGasBypass.PreviousBypassStream.MolarFlow = 10;
+            }
+            else
+            {
+                hysysMixerForHotGasBypass.ByPassStream.MolarFlow = 10;
+            }
             SetAdjustConvergenParametersForFlowrate(hysysAdjust);
 
             hysysDataRoot.HYSYSUnitOperations.Add(hysysAdjust);
@@ -876,7 +890,14 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             hysysAdjust.TargetValue.ValueDefine.MatchingValueObject = new MatchingValueObject();
             hysysAdjust.TargetValue.ValueDefine.MatchingValueObject.MatchingValueObjectName = hysysMixerForHotGasBypass.Inlet.Name;
             hysysAdjust.TargetValue.ValueDefine.MatchingValueObject.Offset = targetValue;
-            (hysysMixerForHotGasBypass.IsValveAddedForBypassStream ? hysysMixerForHotGasBypass.PreviousBypassStream : hysysMixerForHotGasBypass.ByPassStream).MolarFlow = 10;
+            if (hysysMixerForHotGasBypass.IsValveAddedForBypassStream)
+            {
+                hysysMixerForHotGasBypass.PreviousBypassStream.MolarFlow = 10;
+            }
+            else
+            {
+                hysysMixerForHotGasBypass.ByPassStream.MolarFlow = 10;
+            }
 
             // Uses the simple-search settings rather than secant.
             SetAdjustConvergenParametersForFlowrate_ComputeMargin(hysysAdjust);
