@@ -7,7 +7,7 @@ using static HYSYSConverterHelper.Tests.Support.SulsimCase;
 
 namespace HYSYSConverterHelper.Tests
 {
-    public class StreamValveTeeAbsorberGeneratorTests
+    public class TeeSplitTests
     {
         [Fact]
         public void TeeWhoseSplitsAreFewerThanItsProductsIsReportedWithAWarning()
