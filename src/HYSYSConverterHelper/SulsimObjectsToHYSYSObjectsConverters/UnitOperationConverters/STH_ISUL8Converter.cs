@@ -60,7 +60,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             }
             // Type 0 means a pressure drop, copied as is; any other type is an outlet pressure,
             // made absolute before use.
-            if (sulsimISUL8.PressureDropOrOutletPressure.Type == 0) {
+            if (sulsimISUL8.PressureDropOrOutletPressure.Type == SulsimObjects.ValueTypes.Value) {
                 catalyticConverter.DeltaP=sulsimISUL8.PressureDropOrOutletPressure.Value;
             }
             else {
@@ -77,7 +77,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             if (!VariableHelper.IsSulsimDoubleValueEmpty(sulsimISUL8.CS2Hydrolysis)) {
                 catalyticConverter.CS2Hydrolysis=sulsimISUL8.CS2Hydrolysis * 100;
             }
-            if (sulsimISUL8.GHSVOrCatalystBedVolume.Type == 0) {
+            if (sulsimISUL8.GHSVOrCatalystBedVolume.Type == SulsimObjects.ValueTypes.Value) {
                 catalyticConverter.SpaceVelocity=sulsimISUL8.GHSVOrCatalystBedVolume.Value;
             }
             else {

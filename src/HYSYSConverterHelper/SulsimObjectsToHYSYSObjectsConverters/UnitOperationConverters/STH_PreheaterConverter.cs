@@ -37,22 +37,22 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
 
                 // Type 0 is a pressure drop and type 1 an outlet pressure made absolute; any other
                 // type leaves both unset.
-                if(preheater.PressureDropOrOutletPressure.Type == 0)
+                if(preheater.PressureDropOrOutletPressure.Type == CommonHelper.OperationGeneralSpecificationTypes.PressureDrop)
                 {
                     hysysHeater.DeltaP = preheater.PressureDropOrOutletPressure.Value;
                 }
-                else if (preheater.PressureDropOrOutletPressure.Type == 1)
+                else if (preheater.PressureDropOrOutletPressure.Type == CommonHelper.OperationGeneralSpecificationTypes.OutletPressure)
                 {
                     hysysHeater.OutletP = sulsimObject.ConvertToAbsolutePressure(preheater.PressureDropOrOutletPressure.Value);
                 }
 
                 // The temperature flag is ordered the other way round from pressure: type 0 is an
                 // outlet temperature and type 1 a temperature drop.
-                if (preheater.OutletTemperatureOrTemperatureDrop.Type == 0)
+                if (preheater.OutletTemperatureOrTemperatureDrop.Type == CommonHelper.OperationGeneralSpecificationTypes.OutletTemperature)
                 {
                     hysysHeater.OutletT = preheater.OutletTemperatureOrTemperatureDrop.Value;
                 }
-                else if (preheater.OutletTemperatureOrTemperatureDrop.Type == 1)
+                else if (preheater.OutletTemperatureOrTemperatureDrop.Type == CommonHelper.OperationGeneralSpecificationTypes.TemperatureDrop)
                 {
                     hysysHeater.DeltaT = preheater.OutletTemperatureOrTemperatureDrop.Value;
                 }

@@ -35,23 +35,23 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     return ConversionStatus.Failed;
                 }
 
-                if(quenchSection.PressureDropOrOutletPressure.Type == 0)
+                if(quenchSection.PressureDropOrOutletPressure.Type == CommonHelper.OperationGeneralSpecificationTypes.PressureDrop)
                 {
                     hysysQuenchSection.DeltaP = quenchSection.PressureDropOrOutletPressure.Value;
                 }
-                else if (quenchSection.PressureDropOrOutletPressure.Type == 1)
+                else if (quenchSection.PressureDropOrOutletPressure.Type == CommonHelper.OperationGeneralSpecificationTypes.OutletPressure)
                 {
                     // An outlet pressure is put on the outlet stream itself, not on the unit.
                     hysysQuenchSection.OutletGas.Pressure = quenchSection.ConvertToAbsolutePressure(quenchSection.PressureDropOrOutletPressure.Value);
                 }
 
-                if (quenchSection.OutletTemperatureOrTemperatureDrop.Type == 0)
+                if (quenchSection.OutletTemperatureOrTemperatureDrop.Type == CommonHelper.OperationGeneralSpecificationTypes.OutletTemperature)
                 {
                     // Type 0 here is an outlet temperature, the reverse of the pressure flag, and
                     // it is likewise set on the outlet stream.
                     hysysQuenchSection.OutletGas.Temperature = quenchSection.OutletTemperatureOrTemperatureDrop.Value;
                 }
-                else if (quenchSection.OutletTemperatureOrTemperatureDrop.Type == 1)
+                else if (quenchSection.OutletTemperatureOrTemperatureDrop.Type == CommonHelper.OperationGeneralSpecificationTypes.TemperatureDrop)
                 {
                     hysysQuenchSection.DeltaT = quenchSection.OutletTemperatureOrTemperatureDrop.Value;
                 }

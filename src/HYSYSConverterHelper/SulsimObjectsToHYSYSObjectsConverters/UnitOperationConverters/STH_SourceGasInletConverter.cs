@@ -75,7 +75,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
 
                     // Type 0 is a pressure drop set on the valve; any other type is an outlet
                     // pressure converted to absolute and set on the downstream stream.
-                    if (sulsimSourceGasInlet.PressureDropOrOutletPressure.Type == 0)
+                    if (sulsimSourceGasInlet.PressureDropOrOutletPressure.Type == OperationGeneralSpecificationTypes.PressureDrop)
                     {
                         hysysValve.DeltaP = sulsimSourceGasInlet.PressureDropOrOutletPressure.Value;
                     }
