@@ -56,11 +56,11 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     var val = sulsimTrainSource.WetFlowOrDryFlow.Value;
                     // Types 0 and 1 are treated as molar flow, 2 and 3 as mass flow; any other
                     // type leaves the flow unset.
-                    if (flowType == 0 || flowType == 1)
+                    if (flowType == SulsimObjects.BasisType.MolarWet || flowType == SulsimObjects.BasisType.MolarDry)
                     {
                         hysysStream.MolarFlow = val;
                     }
-                    else if (flowType == 2 || flowType == 3)
+                    else if (flowType == SulsimObjects.BasisType.MassWet || flowType == SulsimObjects.BasisType.MassDry)
                     {
                         hysysStream.MassFlow = val;
                     }
