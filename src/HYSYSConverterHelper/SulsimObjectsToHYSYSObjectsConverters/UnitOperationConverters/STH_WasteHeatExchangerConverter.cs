@@ -52,7 +52,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                         if (sulsimDoubleWHE.AssociateWasteHeatExchangerCold_WHC.Outlets.Count == 1)
                         {
                             sulsimDoubleWHE.AssociateWasteHeatExchangerCold_WHC.Outlets[0].Source = sulsimDoubleWHE;
-                            var vaporOutlet = sulsimDoubleWHE.AssociateSulsimHGS.Outlets.FirstOrDefault(x => x.SulsimPipeType == 0);
+                            var vaporOutlet = sulsimDoubleWHE.AssociateSulsimHGS.Outlets.FirstOrDefault(x => x.SulsimPipeType == SulsimObjects.SulsimPipeType.Normal);
                             // FirstOrDefault gives null when no outlet has pipe type 0, so the
                             // name lookup needs such an outlet to exist.
                             newDoubleWHE.VaporOutlet = newDoubleWHE.GetHYSYSStreamByNameIfNotFoundAddDefault(vaporOutlet.Name, hysysDataRoot.HYSYSStreams);
@@ -98,21 +98,21 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
 
             switch (source.PercentEntrainmentOthers.Type)
             {
-                case 0:
+                case SulsimObjects.SulsimVariableType.Percent:
                     // Type 0 holds a fraction that is stored as a percent, e.g. 0.02 becomes 2.
                     hysysSingleWHE.PercentEntrainment = source.PercentEntrainmentOthers.Value * 100;
                     break;
-                case 1:
+                case SulsimObjects.SulsimVariableType.MassEntrainment:
                     hysysSingleWHE.MassEntrainment = source.PercentEntrainmentOthers.Value;
                     break;
             }
 
             switch (source.PressureDropOrOutletPressure.Type)
             {
-                case 0:
+                case OperationGeneralSpecificationTypes.PressureDrop:
                     hysysSingleWHE.DeltaP = source.PressureDropOrOutletPressure.Value;
                     break;
-                case 1:
+                case OperationGeneralSpecificationTypes.OutletPressure:
                     // Outlet pressure is converted to absolute; a pressure drop is copied
                     // unchanged.
                     hysysSingleWHE.OutletP = source.ConvertToAbsolutePressure(source.PressureDropOrOutletPressure.Value);
@@ -121,10 +121,10 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
 
             switch (source.OutletTemperatureOrTemperatureDrop.Type)
             {
-                case 0:
+                case OperationGeneralSpecificationTypes.OutletTemperature:
                     hysysSingleWHE.OutletT = source.OutletTemperatureOrTemperatureDrop.Value;
                     break;
-                case 1:
+                case OperationGeneralSpecificationTypes.TemperatureDrop:
                     hysysSingleWHE.DeltaT = source.OutletTemperatureOrTemperatureDrop.Value;
                     break;
             }
@@ -143,60 +143,60 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
 
             switch (source.HP_PercentEntrainmentOthers.Type)
             {
-                case 0:
+                case SulsimObjects.SulsimVariableType.Percent:
                     hysysDoubleWHE.HotPassPercentEntrainment = source.HP_PercentEntrainmentOthers.Value * 100;
                     break;
-                case 1:
+                case SulsimObjects.SulsimVariableType.MassEntrainment:
                     hysysDoubleWHE.HotPassMassEntrainment = source.HP_PercentEntrainmentOthers.Value;
                     break;
             }
 
             switch (source.HP_PressureDropOrOutletPressure.Type)
             {
-                case 0:
+                case OperationGeneralSpecificationTypes.PressureDrop:
                     hysysDoubleWHE.HotPassDeltaP = source.HP_PressureDropOrOutletPressure.Value;
                     break;
-                case 1:
+                case OperationGeneralSpecificationTypes.OutletPressure:
                     hysysDoubleWHE.HotPassOutletP = source.ConvertToAbsolutePressure(source.HP_PressureDropOrOutletPressure.Value);
                     break;
             }
 
             switch (source.HP_OutletTemperatureOrTemperatureDrop.Type)
             {
-                case 0:
+                case OperationGeneralSpecificationTypes.OutletTemperature:
                     hysysDoubleWHE.HotPassOutletT = source.HP_OutletTemperatureOrTemperatureDrop.Value;
                     break;
-                case 1:
+                case OperationGeneralSpecificationTypes.TemperatureDrop:
                     hysysDoubleWHE.HotPassDeltaT = source.HP_OutletTemperatureOrTemperatureDrop.Value;
                     break;
             }
 
             switch (source.CP_PercentEntrainmentOthers.Type)
             {
-                case 0:
+                case SulsimObjects.SulsimVariableType.Percent:
                     hysysDoubleWHE.ColdPassPercentEntrainment = source.CP_PercentEntrainmentOthers.Value * 100;
                     break;
-                case 1:
+                case SulsimObjects.SulsimVariableType.MassEntrainment:
                     hysysDoubleWHE.ColdPassMassEntrainment = source.CP_PercentEntrainmentOthers.Value;
                     break;
             }
 
             switch (source.CP_PressureDropOrOutletPressure.Type)
             {
-                case 0:
+                case OperationGeneralSpecificationTypes.PressureDrop:
                     hysysDoubleWHE.ColdPassDeltaP = source.CP_PressureDropOrOutletPressure.Value;
                     break;
-                case 1:
+                case OperationGeneralSpecificationTypes.OutletPressure:
                     hysysDoubleWHE.ColdPassOutletP = source.ConvertToAbsolutePressure(source.CP_PressureDropOrOutletPressure.Value);
                     break;
             }
 
             switch (source.CP_OutletTemperatureOrTemperatureDrop.Type)
             {
-                case 0:
+                case OperationGeneralSpecificationTypes.OutletTemperature:
                     hysysDoubleWHE.ColdPassOutletT = source.CP_OutletTemperatureOrTemperatureDrop.Value;
                     break;
-                case 1:
+                case OperationGeneralSpecificationTypes.TemperatureDrop:
                     hysysDoubleWHE.ColdPassDeltaT = source.CP_OutletTemperatureOrTemperatureDrop.Value;
                     break;
             }
@@ -204,10 +204,10 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             // The bypass has a pressure spec only, with no entrainment or temperature.
             switch (source.Gas_PressureDropOrOutletPressure.Type)
             {
-                case 0:
+                case OperationGeneralSpecificationTypes.PressureDrop:
                     hysysDoubleWHE.ByPassDeltaP = source.Gas_PressureDropOrOutletPressure.Value;
                     break;
-                case 1:
+                case OperationGeneralSpecificationTypes.OutletPressure:
                     hysysDoubleWHE.ByPassOutletP = source.ConvertToAbsolutePressure(source.Gas_PressureDropOrOutletPressure.Value);
                     break;
             }
