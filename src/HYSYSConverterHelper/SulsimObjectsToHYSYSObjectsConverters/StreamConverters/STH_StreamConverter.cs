@@ -67,7 +67,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.StreamConve
                 HYSYSObjectMappingHelper.DoWaterAdjustment(ref hysysStream, hysysDataRoot, sulsimObject);
             }
             
-            conversionMessage = "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Stream_Success, ((HYSYSDataBase)hysysStream).Name);
+            conversionMessage = "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Stream_Success, hysysStream.Name);
 
             return ConversionStatus.Success;
         }

@@ -44,7 +44,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                         var streamToByPass = inletBypassLine;
                         if (streamToByPass != null)
                         {
-                            newDoubleWHE.ByPassStream = (newDoubleWHE as HYSYSObjects.UnitOperations.HYSYSDoublePassWasteHeatExchanger).GetHYSYSStreamByNameIfNotFoundAddDefault(streamToByPass.Name, hysysDataRoot.HYSYSStreams);
+                            newDoubleWHE.ByPassStream = newDoubleWHE.GetHYSYSStreamByNameIfNotFoundAddDefault(streamToByPass.Name, hysysDataRoot.HYSYSStreams);
                             streamToByPass.Source = sulsimWHE;
                         }
 
@@ -94,7 +94,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         private HYSYSObjects.UnitOperations.HYSYSSinglePassWasteHeatExchanger SetupSinglePassWHE(SulsimObjects.SulsimSinglePassWasteHeatExchanger source)
         {
             var hysysSingleWHE = new HYSYSObjects.UnitOperations.HYSYSSinglePassWasteHeatExchanger(source.Name);
-            hysysSingleWHE.ReactionsPermitted = (source as SulsimObjects.SulsimWasteHeatExchangerBase).IsReactionAllowed;
+            hysysSingleWHE.ReactionsPermitted = source.IsReactionAllowed;
 
             switch (source.PercentEntrainmentOthers.Type)
             {
@@ -139,7 +139,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         private HYSYSObjects.UnitOperations.HYSYSDoublePassWasteHeatExchanger SetupDoublePassWHE(SulsimObjects.SulsimDoublePassWasteHeatExchanger source, IList<HYSYSObjects.HYSYSStream> hyStreams)
         {
             var hysysDoubleWHE = new HYSYSObjects.UnitOperations.HYSYSDoublePassWasteHeatExchanger(source.Name);
-            hysysDoubleWHE.ReactionsPermitted = (source as SulsimObjects.SulsimWasteHeatExchangerBase).IsReactionAllowed;
+            hysysDoubleWHE.ReactionsPermitted = source.IsReactionAllowed;
 
             switch (source.HP_PercentEntrainmentOthers.Type)
             {
