@@ -231,10 +231,10 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             ventOutlet = null;
             for (int i = 0; i < absorber.Outlets.Count; i++) {
                 var stream = absorber.Outlets[i];
-                if (stream.SulsimPipeType==(int)SulsimObjects.SulsimPipeType.RECYCLE) {
+                if (stream.SulsimPipeType==SulsimObjects.SulsimPipeType.RECYCLE) {
                     recycleStream = stream;
                 }
-                else if (stream.SulsimPipeType==(int)SulsimObjects.SulsimPipeType.VENT) {
+                else if (stream.SulsimPipeType==SulsimObjects.SulsimPipeType.VENT) {
                     ventOutlet = stream;
                 }
             }

@@ -430,7 +430,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             // outlet types are ignored.
             foreach (var outlet in gasGasExchangerSideB.Outlets)
             {
-                if (outlet.SulsimPipeType == (int)SulsimPipeType.Normal)
+                if (outlet.SulsimPipeType == SulsimPipeType.Normal)
                 {
                     var tubeSideOutlet = hysysGasGasExchanger.GetHYSYSStreamByNameIfNotFoundAddDefault(outlet.Name, hysysDataRoot.HYSYSStreams);
                     hysysGasGasExchanger.TubeSideOutlet = tubeSideOutlet;
@@ -568,7 +568,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             hysysDataRoot.HYSYSUnitOperations.Add(hysysHotGasMixer);
             foreach (var inlet in sulsimHotGasBypass.Inlets)
             {
-                if (inlet.SulsimPipeType == (int)SulsimPipeType.ByPass)
+                if (inlet.SulsimPipeType == SulsimPipeType.ByPass)
                 {
                     hysysHotGasMixer.ByPassStream = hysysHotGasMixer.GetHYSYSStreamByNameIfNotFoundAddDefault(inlet.Name, hysysDataRoot.HYSYSStreams);
                 }
@@ -711,11 +711,11 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     {
                         airStream = stream as SulsimAirStream;
                     }
-                    else if (stream.SulsimPipeType == (int)SulsimPipeType.Normal)
+                    else if (stream.SulsimPipeType == SulsimPipeType.Normal)
                     {
                         inletGas = stream;
                     }
-                    else if (stream.SulsimPipeType == (int)SulsimPipeType.Fuel || stream.SulsimPipeType == (int)SulsimPipeType.ByPass)
+                    else if (stream.SulsimPipeType == SulsimPipeType.Fuel || stream.SulsimPipeType == SulsimPipeType.ByPass)
                     {
                         fuel = stream;
                     }
