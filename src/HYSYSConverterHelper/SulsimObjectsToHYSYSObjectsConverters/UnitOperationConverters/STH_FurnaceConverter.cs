@@ -108,10 +108,10 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             {
                 return false;
             }
-            // The 'as' result is tested with 'is', so this is true only when feeds[0] is a
-            // non-null air stream. Otherwise feeds[1] is taken as the air stream whether or not it
-            // is one, and when it is not, no air stream is found and false is returned.
-            if (feeds[0] as SulsimAirStream is SulsimAirStream)
+            // This is true only when feeds[0] is a non-null air stream. Otherwise feeds[1] is
+            // taken as the air stream whether or not it is one, and when it is not, no air stream
+            // is found and false is returned.
+            if (feeds[0] is SulsimAirStream)
             {
                 sulsimAirStream = feeds[0] as SulsimAirStream;
                 sulsimStream = feeds[1];
@@ -145,7 +145,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
 
             foreach (SulsimStream stream in feeds)
             {
-                if (stream as SulsimAirStream is SulsimAirStream)
+                if (stream is SulsimAirStream)
                 {
                     sulsimAirStream = stream as SulsimAirStream;
                     continue;
@@ -155,7 +155,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     // Pipe type SULSIM_1 marks the chamber-1 gas; every other pipe type goes to
                     // chamber 2. If two gas streams share a type, the later one overwrites the
                     // earlier, the other output stays null and the match fails.
-                    if ((stream as SulsimStream).SulsimPipeType == EnumPipeType.SULSIM_1)
+                    if (stream.SulsimPipeType == EnumPipeType.SULSIM_1)
                     {
                         sulsimStreamToChamber1 = stream;
                     }
