@@ -61,7 +61,6 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.StreamConve
 
             if (sulsimObject is IStreamWithWaterAdjust && (sulsimObject as IStreamWithWaterAdjust).IsAdjustWater)
             {
-                var target = (sulsimObject as SulsimStream).Target;
                 // Passed by ref, so the adjustment may replace the stream instance used for the
                 // success message below.
                 HYSYSObjectMappingHelper.DoWaterAdjustment(ref hysysStream, hysysDataRoot, sulsimObject);
