@@ -90,7 +90,6 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         /// </summary>
         private bool CreateHYSYSTee(SulsimBypassSource sulsimObject, IHYSYSDataRoot hysysDataRoot, HYSYSStream inlet)
         {
-            bool returnValue = true;
             HYSYSTee tee = new HYSYSTee(sulsimObject.Name);
             hysysDataRoot.HYSYSUnitOperations.Add(tee);
             if (inlet == null)
@@ -152,7 +151,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 default:
                     break;
             }
-            return returnValue;
+            return true;
         }
 
         private bool CreateHYSYSComponentSplitter(SulsimBypassSource sulsimObject, IHYSYSDataRoot hysysDataRoot)

@@ -86,7 +86,6 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         /// </summary>
         private bool CreateHYSYSTee(GasRunOff sulsimObject, IHYSYSDataRoot hysysDataRoot, HYSYSStream inlet)
         {
-            bool returnValue = true;
             HYSYSTee tee = new HYSYSTee(sulsimObject.Name);
             hysysDataRoot.HYSYSUnitOperations.Add(tee);
 
@@ -138,7 +137,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 default:
                     break;
             }
-            return returnValue;
+            return true;
         }
 
         private bool CreateHYSYSComponentSplitter(GasRunOff sulsimObject, IHYSYSDataRoot hysysDataRoot)

@@ -32,11 +32,9 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 conversionMessage += "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Error_ConnnectionInfo, sulsimObject.Name);
                 return ConversionStatus.Failed;
             }
-            ConversionStatus status = ConversionStatus.Success;
-
             conversionMessage += "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Success, sulsimObject.Name);
 
-            return status;
+            return ConversionStatus.Success;
         }
 
         #endregion

@@ -10,9 +10,8 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         public ConversionStatus ConvertSulsimObjectToHYSYSObject(SulsimObjects.SulsimDataBase sulsimObject, HYSYSObjects.IHYSYSDataRoot hysysDataRoot, out string conversionMessage)
         {
             conversionMessage = "";
-            ConversionStatus conversionStatus = ConversionStatus.Success;
             conversionMessage += "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Success, sulsimObject.Name);
-            return conversionStatus;
+            return ConversionStatus.Success;
         }
     }
 }
