@@ -36,12 +36,11 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 if (sulsimDoubleWHE.Outlets.Count == 1)
                 {
                     //找到出口
-                    var inletBypassLine = sulsimDoubleWHE.Outlets[0];
+                    var streamToByPass = sulsimDoubleWHE.Outlets[0];
 
                     //挂载需要截流的HGS
-                    if (inletBypassLine.Target is SulsimObjects.SulsimHGS)
+                    if (streamToByPass.Target is SulsimObjects.SulsimHGS)
                     {
-                        var streamToByPass = inletBypassLine;
                         if (streamToByPass != null)
                         {
                             newDoubleWHE.ByPassStream = newDoubleWHE.GetHYSYSStreamByNameIfNotFoundAddDefault(streamToByPass.Name, hysysDataRoot.HYSYSStreams);
