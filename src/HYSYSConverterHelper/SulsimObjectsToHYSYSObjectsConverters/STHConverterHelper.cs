@@ -18,11 +18,11 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters
         /// </summary>
         public static bool IsOutletObjectExistInHYSYSDataRoot(IList<SulsimStream> outletStreams, IHYSYSDataRoot hysysDataRoot, out IList<HYSYSUnitOperationBase> existedDownStreamHysysUnitoperations)
         {
-            bool outputEngain = false;
+            bool anyTargetExists = false;
 
             // ToDictionary throws if two operations share a name, so operation names are expected
             // to be unique.
-            Dictionary<string, HYSYSUnitOperationBase> exitstingHysysUnitOperations = hysysDataRoot.HYSYSUnitOperations.ToDictionary(x => x.Name);
+            Dictionary<string, HYSYSUnitOperationBase> existingHysysUnitOperations = hysysDataRoot.HYSYSUnitOperations.ToDictionary(x => x.Name);
             existedDownStreamHysysUnitoperations = new List<HYSYSUnitOperationBase>();
             foreach (var sOutletStream in outletStreams)
             {
@@ -30,15 +30,15 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters
                 // skipped.
                 SulsimObjects.SulsimUnitOperationBase sDownstreamOperation = sOutletStream.Target;
 
-                if (sDownstreamOperation != null && exitstingHysysUnitOperations.TryGetValue(sDownstreamOperation.Name, out HYSYSUnitOperationBase downStreamHysysUnitoperation))
+                if (sDownstreamOperation != null && existingHysysUnitOperations.TryGetValue(sDownstreamOperation.Name, out HYSYSUnitOperationBase downStreamHysysUnitoperation))
                 {
-                    outputEngain = true;
+                    anyTargetExists = true;
 
                     existedDownStreamHysysUnitoperations.Add(downStreamHysysUnitoperation);
                 }
             }
 
-            return outputEngain;
+            return anyTargetExists;
         }
 
     }
