@@ -19,7 +19,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         /// </summary>
         public ConversionStatus ConvertSulsimObjectToHYSYSObject(SulsimDataBase sulsimObject, IHYSYSDataRoot hysysDataRoot, out string conversionMessage)
         {
-            var convertionStatus = ConversionStatus.NotStarted;
+            var conversionStatus = ConversionStatus.NotStarted;
             conversionMessage = "";
 
             // Anything that is not a unit operation fails here, with its name in the message.
@@ -29,23 +29,23 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 switch (sulsimUnitoperation.SulsimUnitOpType)
                 {
                     case SulsimUnitOpTypes.SulsimClausCatalyticConverter:
-                        BuildCatalyticConverter(hysysDataRoot, sulsimUnitoperation, out conversionMessage, out convertionStatus);
+                        BuildCatalyticConverter(hysysDataRoot, sulsimUnitoperation, out conversionMessage, out conversionStatus);
                         break;
                     case SulsimUnitOpTypes.SulsimSubDewPointConverter:
-                        BuildSubDewpointConverter(hysysDataRoot, sulsimUnitoperation, out conversionMessage, out convertionStatus);
+                        BuildSubDewpointConverter(hysysDataRoot, sulsimUnitoperation, out conversionMessage, out conversionStatus);
                         break;
                     case SulsimUnitOpTypes.SulsimSelectiveOxidationConverter:
-                        BuildSelectiveOxidationConverter(hysysDataRoot, sulsimUnitoperation, out conversionMessage, out convertionStatus);
+                        BuildSelectiveOxidationConverter(hysysDataRoot, sulsimUnitoperation, out conversionMessage, out conversionStatus);
                         break;
                 }
             }
             else
             {
-                convertionStatus = ConversionStatus.Failed;
+                conversionStatus = ConversionStatus.Failed;
                 conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_Failed_UnitoperationNotSupported, sulsimObject.Name);
             }
 
-            return convertionStatus;
+            return conversionStatus;
         }
 
         private bool BuildCatalyticConverter(IHYSYSDataRoot hysysDataRoot, SulsimUnitOperationBase sulsimUnitoperation, out string conversionMessage, out ConversionStatus conversionStatus)
@@ -307,18 +307,18 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 hysysSubDewPointConverter.OLDewpointMargin = sulsimSubDewpointConverter.OLDewPointMargin;
             }
 
-            var hystDewpointDepressionOption = new DewpointDepressionOption();
+            var hysysDewpointDepressionOption = new DewpointDepressionOption();
             // A Value is a dewpoint depression. Any other type means all sulfur vapour is taken as
             // absorbed.
             if (sulsimSubDewpointConverter.DewPointDepressionOrAllSvAbsorbed.Type == ValueTypes.Value)
             {
-                hystDewpointDepressionOption.DewpointDepression = sulsimSubDewpointConverter.DewPointDepressionOrAllSvAbsorbed.Value;
+                hysysDewpointDepressionOption.DewpointDepression = sulsimSubDewpointConverter.DewPointDepressionOrAllSvAbsorbed.Value;
             }
             else
             {
-                hystDewpointDepressionOption.AllSulfurAbsorbed = true;
+                hysysDewpointDepressionOption.AllSulfurAbsorbed = true;
             }
-            hysysSubDewPointConverter.DewpointDepressionOption = hystDewpointDepressionOption;
+            hysysSubDewPointConverter.DewpointDepressionOption = hysysDewpointDepressionOption;
             
             if (sulsimSubDewpointConverter.GHSVOrCatalystBedVolume.Type == ValueTypes.Value)
             {
