@@ -188,13 +188,13 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         /// returns false when the object is not a redox absorber.
         /// </summary>
         private bool BuildRedoxAbsorber(IHYSYSDataRoot hysysDataRoot, SulsimObjects.SulsimUnitOperationBase sulsimUnitoperation, ref string conversionMessage, ref ConversionStatus conversionStatus) {
-            var sulsimRedoxAsborber = sulsimUnitoperation as SulsimObjects.SulsimRedoxAbsorber;
-            if (sulsimRedoxAsborber!=null) {
+            var sulsimRedoxAbsorber = sulsimUnitoperation as SulsimObjects.SulsimRedoxAbsorber;
+            if (sulsimRedoxAbsorber!=null) {
                 var hysysAbsorber = new HYSYSRedoxAbsorber(sulsimUnitoperation.Name);
-                hysysAbsorber.Inlet = hysysAbsorber.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimRedoxAsborber.Inlets[0].Name, hysysDataRoot.HYSYSStreams);
+                hysysAbsorber.Inlet = hysysAbsorber.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimRedoxAbsorber.Inlets[0].Name, hysysDataRoot.HYSYSStreams);
                 hysysAbsorber.Inlet.Destination = hysysAbsorber;
-                if (sulsimRedoxAsborber.Outlets.Count>0) {
-                    hysysAbsorber.VentOutlet = hysysAbsorber.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimRedoxAsborber.GetOutletStreamName(0), hysysDataRoot.HYSYSStreams);
+                if (sulsimRedoxAbsorber.Outlets.Count>0) {
+                    hysysAbsorber.VentOutlet = hysysAbsorber.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimRedoxAbsorber.GetOutletStreamName(0), hysysDataRoot.HYSYSStreams);
                 }
                 else {
                     hysysAbsorber.VentOutlet = new HYSYSStream(CommonHelper.NameGenerator.GenerateStreamName());
@@ -204,14 +204,14 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 // The sulfur outlet is not added to the stream list and gets no source, unlike the
                 // vent stream.
                 hysysAbsorber.SulfurOutlet = new HYSYSStream(CommonHelper.NameGenerator.GenerateStreamName());
-                if (!VariableHelper.IsSulsimDoubleValueEmpty(sulsimRedoxAsborber.VentGasPressure)) {
-                    hysysAbsorber.VentGasPressure = sulsimRedoxAsborber.ConvertToAbsolutePressure(sulsimRedoxAsborber.VentGasPressure);
+                if (!VariableHelper.IsSulsimDoubleValueEmpty(sulsimRedoxAbsorber.VentGasPressure)) {
+                    hysysAbsorber.VentGasPressure = sulsimRedoxAbsorber.ConvertToAbsolutePressure(sulsimRedoxAbsorber.VentGasPressure);
                 }
-                if (!VariableHelper.IsSulsimDoubleValueEmpty(sulsimRedoxAsborber.VentGasTemperature)) {
-                    hysysAbsorber.VentGasTemperature = sulsimRedoxAsborber.VentGasTemperature;
+                if (!VariableHelper.IsSulsimDoubleValueEmpty(sulsimRedoxAbsorber.VentGasTemperature)) {
+                    hysysAbsorber.VentGasTemperature = sulsimRedoxAbsorber.VentGasTemperature;
                 }
-                if (!VariableHelper.IsSulsimDoubleValueEmpty( sulsimRedoxAsborber.ConcentrationOfH2SInVent)) {
-                    hysysAbsorber.ConcentrationofH2SInVent = sulsimRedoxAsborber.ConcentrationOfH2SInVent;
+                if (!VariableHelper.IsSulsimDoubleValueEmpty( sulsimRedoxAbsorber.ConcentrationOfH2SInVent)) {
+                    hysysAbsorber.ConcentrationofH2SInVent = sulsimRedoxAbsorber.ConcentrationOfH2SInVent;
                 }
                 hysysDataRoot.HYSYSUnitOperations.Add(hysysAbsorber);
                 conversionStatus = ConversionStatus.Success;
