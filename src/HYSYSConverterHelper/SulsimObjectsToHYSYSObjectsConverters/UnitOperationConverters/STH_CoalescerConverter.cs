@@ -36,65 +36,65 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             // which callers must handle separately from Failed.
             ConversionStatus convertStatus = ConversionStatus.NotStarted;
             conversionMessage = "";
-            SulsimCoalescer sulsimColesecer = sulsimObject as SulsimCoalescer;
-            if (sulsimColesecer != null)
+            SulsimCoalescer sulsimCoalescer = sulsimObject as SulsimCoalescer;
+            if (sulsimCoalescer != null)
             {
-                HYSYSCoalescer hysysColesecer = new HYSYSCoalescer(sulsimObject.Name);
+                HYSYSCoalescer hysysCoalescer = new HYSYSCoalescer(sulsimObject.Name);
                 //Inlet
-                hysysColesecer.InletGas = hysysColesecer.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimColesecer.Inlets[0].Name, hysysDataRoot.HYSYSStreams);
+                hysysCoalescer.InletGas = hysysCoalescer.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimCoalescer.Inlets[0].Name, hysysDataRoot.HYSYSStreams);
                 //Outlet
-                if (sulsimColesecer.Outlets.Count == 1)
+                if (sulsimCoalescer.Outlets.Count == 1)
                 {
-                    hysysColesecer.OutletGas = hysysColesecer.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimColesecer.GetOutletStreamName(0), hysysDataRoot.HYSYSStreams);
+                    hysysCoalescer.OutletGas = hysysCoalescer.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimCoalescer.GetOutletStreamName(0), hysysDataRoot.HYSYSStreams);
                 }
-                else if(sulsimColesecer.Outlets.Count == 0)
+                else if(sulsimCoalescer.Outlets.Count == 0)
                 {
                     HYSYSStream gasOutlet = new HYSYSStream(NameGenerator.GenerateStreamName());
-                    hysysColesecer.OutletGas = gasOutlet;
-                    gasOutlet.Source = hysysColesecer;
+                    hysysCoalescer.OutletGas = gasOutlet;
+                    gasOutlet.Source = hysysCoalescer;
                     hysysDataRoot.HYSYSStreams.Add(gasOutlet);
                 }
                 //OutletLiquidS
                 {
                     // Sulsim does not hold this stream, so a fresh name is generated on every
                     // conversion.
-                    HYSYSStream outletOutletLiquidS = new HYSYSStream(NameGenerator.GenerateStreamName());
-                    hysysColesecer.LiquidSOutlet = outletOutletLiquidS;
-                    outletOutletLiquidS.Source = hysysColesecer;
-                    hysysDataRoot.HYSYSStreams.Add(outletOutletLiquidS);
+                    HYSYSStream liquidSulfurOutlet = new HYSYSStream(NameGenerator.GenerateStreamName());
+                    hysysCoalescer.LiquidSOutlet = liquidSulfurOutlet;
+                    liquidSulfurOutlet.Source = hysysCoalescer;
+                    hysysDataRoot.HYSYSStreams.Add(liquidSulfurOutlet);
                 }
                 //Pressure drop or outlet pressure
-                if (sulsimColesecer.PressureDropOrOutletPressure.Type == SulsimVariableType.PressureDrop) //PressureDrop
+                if (sulsimCoalescer.PressureDropOrOutletPressure.Type == SulsimVariableType.PressureDrop) //PressureDrop
                 {
-                    hysysColesecer.DeltaP = sulsimColesecer.PressureDropOrOutletPressure.Value;
+                    hysysCoalescer.DeltaP = sulsimCoalescer.PressureDropOrOutletPressure.Value;
                 }
-                else if (sulsimColesecer.PressureDropOrOutletPressure.Type == SulsimVariableType.Pressure) //Outlet Pressure
+                else if (sulsimCoalescer.PressureDropOrOutletPressure.Type == SulsimVariableType.Pressure) //Outlet Pressure
                 {
                     // Outlet pressure is converted to absolute; a pressure drop is copied as is.
                     // Any other type sets neither.
-                    hysysColesecer.OutletGas.Pressure = sulsimObject.ConvertToAbsolutePressure(sulsimColesecer.PressureDropOrOutletPressure.Value);
+                    hysysCoalescer.OutletGas.Pressure = sulsimObject.ConvertToAbsolutePressure(sulsimCoalescer.PressureDropOrOutletPressure.Value);
                 }
                 //Outlet temperature or temperature drop
-                if (sulsimColesecer.OutletTemperatureOrTemperatureDrop.Type == SulsimVariableType.Temperature)
+                if (sulsimCoalescer.OutletTemperatureOrTemperatureDrop.Type == SulsimVariableType.Temperature)
                 {
-                    hysysColesecer.OutletGas.Temperature = sulsimColesecer.OutletTemperatureOrTemperatureDrop.Value;
+                    hysysCoalescer.OutletGas.Temperature = sulsimCoalescer.OutletTemperatureOrTemperatureDrop.Value;
                 }
-                else if (sulsimColesecer.OutletTemperatureOrTemperatureDrop.Type == SulsimVariableType.TemperatureDrop)
+                else if (sulsimCoalescer.OutletTemperatureOrTemperatureDrop.Type == SulsimVariableType.TemperatureDrop)
                 {
-                    hysysColesecer.DeltaT = sulsimColesecer.OutletTemperatureOrTemperatureDrop.Value;
+                    hysysCoalescer.DeltaT = sulsimCoalescer.OutletTemperatureOrTemperatureDrop.Value;
                 }
                 //Percent entrainment
-                if (sulsimColesecer.PercentEntrainmentOrMassEntrainment.Type == SulsimVariableType.Percent)
+                if (sulsimCoalescer.PercentEntrainmentOrMassEntrainment.Type == SulsimVariableType.Percent)
                 {
                     // The value is stored as a fraction and scaled to a percentage, e.g. 0.02
                     // becomes 2.
-                    hysysColesecer.PercentEntrainment = sulsimColesecer.PercentEntrainmentOrMassEntrainment.Value * 100;
+                    hysysCoalescer.PercentEntrainment = sulsimCoalescer.PercentEntrainmentOrMassEntrainment.Value * 100;
                 }
-                else if (sulsimColesecer.PercentEntrainmentOrMassEntrainment.Type == SulsimVariableType.MassEntrainment)
+                else if (sulsimCoalescer.PercentEntrainmentOrMassEntrainment.Type == SulsimVariableType.MassEntrainment)
                 {
-                    hysysColesecer.MassEntrainment = sulsimColesecer.PercentEntrainmentOrMassEntrainment.Value;
+                    hysysCoalescer.MassEntrainment = sulsimCoalescer.PercentEntrainmentOrMassEntrainment.Value;
                 }
-                hysysDataRoot.HYSYSUnitOperations.Add(hysysColesecer);
+                hysysDataRoot.HYSYSUnitOperations.Add(hysysCoalescer);
                 convertStatus = ConversionStatus.Success;
                 conversionMessage = string.Format("{0}{1}", conversionMessage, "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Success, sulsimObject.Name));
             }
