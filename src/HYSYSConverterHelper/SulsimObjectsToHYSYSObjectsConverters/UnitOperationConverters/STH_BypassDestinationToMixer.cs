@@ -30,13 +30,13 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                                                                 out string conversionMessage)
         {
             conversionMessage = "";
-            SulsimBypassDestination sulsimBypassDsit = sulsimObject as SulsimBypassDestination;
-            if (sulsimBypassDsit != null)
+            SulsimBypassDestination sulsimBypassDestination = sulsimObject as SulsimBypassDestination;
+            if (sulsimBypassDestination != null)
             {
-                HYSYSMixer hysysMixer = new HYSYSMixer(sulsimBypassDsit.Name);
-                hysysMixer.Outlet = hysysMixer.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimBypassDsit.GetOutletStreamName(0), hysysDataRoot.HYSYSStreams);
+                HYSYSMixer hysysMixer = new HYSYSMixer(sulsimBypassDestination.Name);
+                hysysMixer.Outlet = hysysMixer.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimBypassDestination.GetOutletStreamName(0), hysysDataRoot.HYSYSStreams);
                 hysysMixer.Inlets = new List<HYSYSStream>();
-                foreach (SulsimStream sulInlet in sulsimBypassDsit.Inlets)
+                foreach (SulsimStream sulInlet in sulsimBypassDestination.Inlets)
                 {
                     // Inlet streams must already exist in HYSYSStreams under the exact,
                     // case-sensitive name; otherwise hysysInlet is null and setting Destination
@@ -45,7 +45,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     hysysInlet.Destination = hysysMixer;
                     hysysMixer.Inlets.Add(hysysInlet);
                 }
-                if (sulsimBypassDsit.PressureDropOrOutletPressure.Type == SulsimVariableType.PressureDrop) //Has pressure drop
+                if (sulsimBypassDestination.PressureDropOrOutletPressure.Type == SulsimVariableType.PressureDrop) //Has pressure drop
                 {
                     // A HYSYS mixer is given no pressure drop here, so a Sulsim pressure drop
                     // becomes a separate valve whose inlet is the mixer outlet.
@@ -55,9 +55,9 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     hysysValve.Inlet = hysysMixer.Outlet;
                     hysysMixer.Outlet.Destination = hysysValve;
                     hysysValve.Outlet = hysysValveOutlet;
-                    hysysValve.DeltaP = sulsimBypassDsit.PressureDropOrOutletPressure.Value;
+                    hysysValve.DeltaP = sulsimBypassDestination.PressureDropOrOutletPressure.Value;
                     //Rearrange connection of sulsim destination object.
-                    SulsimUnitOperationBase outletTarget = sulsimBypassDsit.Outlets[0].Target;
+                    SulsimUnitOperationBase outletTarget = sulsimBypassDestination.Outlets[0].Target;
                     // Every inlet of the target whose name matches the mixer outlet is removed, so
                     // that the generated valve outlet can replace it.
                     for (int i = 0; i < outletTarget.Inlets.Count; i++)
@@ -69,10 +69,10 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     }
                     // A Sulsim stream mirroring the valve outlet is added to the target, so the
                     // target's own converter resolves its inlet to the valve outlet by name.
-                    SulsimStream sulimValveOutlet = new SulsimStream(hysysValveOutlet.Name);
-                    sulimValveOutlet.Source = sulsimBypassDsit;
-                    sulimValveOutlet.Target = outletTarget;
-                    outletTarget.Inlets.Add(sulimValveOutlet);
+                    SulsimStream sulsimValveOutlet = new SulsimStream(hysysValveOutlet.Name);
+                    sulsimValveOutlet.Source = sulsimBypassDestination;
+                    sulsimValveOutlet.Target = outletTarget;
+                    outletTarget.Inlets.Add(sulsimValveOutlet);
                     hysysDataRoot.HYSYSStreams.Add(hysysValveOutlet);
                     hysysDataRoot.HYSYSUnitOperations.Add(hysysValve);
                 }
@@ -80,7 +80,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 {
                     // Any type other than PressureDrop is treated as an outlet pressure and
                     // converted to absolute before it is stored on the mixer outlet.
-                    hysysMixer.Outlet.Pressure = sulsimObject.ConvertToAbsolutePressure(sulsimBypassDsit.PressureDropOrOutletPressure.Value);
+                    hysysMixer.Outlet.Pressure = sulsimObject.ConvertToAbsolutePressure(sulsimBypassDestination.PressureDropOrOutletPressure.Value);
                 }
                 hysysDataRoot.HYSYSUnitOperations.Add(hysysMixer);
             }
@@ -89,7 +89,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_Failed_UnitoperationNotSupported, sulsimObject.Name);
                 return ConversionStatus.Failed;
             }
-            conversionMessage = string.Format("{0}{1}", conversionMessage, "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Success, sulsimBypassDsit.Name));
+            conversionMessage = string.Format("{0}{1}", conversionMessage, "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Success, sulsimBypassDestination.Name));
             return ConversionStatus.Success;
         }
     }
