@@ -1045,7 +1045,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
         /// Secant settings with a large step and bound, for solving on duty. Nothing in this class
         /// calls it.
         /// </summary>
-        private void SetAdjustConvergenParametersForHuty(HYSYSAdjust hysysAdjust)
+        private void SetAdjustConvergenParametersForDuty(HYSYSAdjust hysysAdjust)
         {
             hysysAdjust.SolvingMethod = SolvingMethod.Secant;
             hysysAdjust.Tolerance = 0.01;
