@@ -24,20 +24,20 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             }
             else
             {
-                HYSYSHeaterOrCooler hysysCooler = new HYSYSHeaterOrCooler(sulsimInlineGradient.Name);
-                hysysCooler.Inlet = hysysCooler.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimInlineGradient.Inlets[0].Name, hysysDataRoot.HYSYSStreams);
-                hysysCooler.Outlet = hysysCooler.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimInlineGradient.GetOutletStreamName(0), hysysDataRoot.HYSYSStreams);
+                HYSYSHeaterOrCooler hysysHeaterOrCooler = new HYSYSHeaterOrCooler(sulsimInlineGradient.Name);
+                hysysHeaterOrCooler.Inlet = hysysHeaterOrCooler.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimInlineGradient.Inlets[0].Name, hysysDataRoot.HYSYSStreams);
+                hysysHeaterOrCooler.Outlet = hysysHeaterOrCooler.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimInlineGradient.GetOutletStreamName(0), hysysDataRoot.HYSYSStreams);
 
                 // This value holds either a drop or an outlet pressure, depending on Type. Only
                 // the outlet pressure is converted to absolute.
-                double pressureDrop = sulsimInlineGradient.PressureDropOrOutletPressure.Value;
+                double pressureSpecification = sulsimInlineGradient.PressureDropOrOutletPressure.Value;
                 switch (sulsimInlineGradient.PressureDropOrOutletPressure.Type)
                 {
                     case OperationGeneralSpecificationTypes.PressureDrop:
-                        hysysCooler.DeltaP = pressureDrop;
+                        hysysHeaterOrCooler.DeltaP = pressureSpecification;
                         break;
                     case OperationGeneralSpecificationTypes.OutletPressure:
-                        hysysCooler.OutletP = sulsimInlineGradient.ConvertToAbsolutePressure(pressureDrop);
+                        hysysHeaterOrCooler.OutletP = sulsimInlineGradient.ConvertToAbsolutePressure(pressureSpecification);
                         break;
                 }
 
@@ -47,18 +47,18 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     // An outlet temperature leaves IsHeater at its default. Only a temperature
                     // drop or a temperature gain sets the direction.
                     case OperationGeneralSpecificationTypes.OutletTemperature:
-                        hysysCooler.OutletT = temperatureSpecification;
+                        hysysHeaterOrCooler.OutletT = temperatureSpecification;
                         break;
                     case OperationGeneralSpecificationTypes.TemperatureDrop:
-                        hysysCooler.DeltaT = temperatureSpecification;
-                        hysysCooler.IsHeater = false;
+                        hysysHeaterOrCooler.DeltaT = temperatureSpecification;
+                        hysysHeaterOrCooler.IsHeater = false;
                         break;
                     case OperationGeneralSpecificationTypes.TemperatureGain:
-                        hysysCooler.DeltaT = temperatureSpecification;
-                        hysysCooler.IsHeater = true;
+                        hysysHeaterOrCooler.DeltaT = temperatureSpecification;
+                        hysysHeaterOrCooler.IsHeater = true;
                         break;
                 }
-                hysysDataRoot.HYSYSUnitOperations.Add(hysysCooler);
+                hysysDataRoot.HYSYSUnitOperations.Add(hysysHeaterOrCooler);
                 returnValue = ConversionStatus.Success;
                 conversionMessage = conversionMessage + "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Success, sulsimObject.Name);
             }
