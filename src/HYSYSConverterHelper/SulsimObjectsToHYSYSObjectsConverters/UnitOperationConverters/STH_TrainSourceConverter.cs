@@ -53,16 +53,16 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
 
                     //设置流量约定（摩尔/质量）
                     var flowType = sulsimTrainSource.WetFlowOrDryFlow.Type;
-                    var val = sulsimTrainSource.WetFlowOrDryFlow.Value;
+                    var flowValue = sulsimTrainSource.WetFlowOrDryFlow.Value;
                     // Types 0 and 1 are treated as molar flow, 2 and 3 as mass flow; any other
                     // type leaves the flow unset.
                     if (flowType == SulsimObjects.BasisType.MolarWet || flowType == SulsimObjects.BasisType.MolarDry)
                     {
-                        hysysStream.MolarFlow = val;
+                        hysysStream.MolarFlow = flowValue;
                     }
                     else if (flowType == SulsimObjects.BasisType.MassWet || flowType == SulsimObjects.BasisType.MassDry)
                     {
-                        hysysStream.MassFlow = val;
+                        hysysStream.MassFlow = flowValue;
                     }
                 }
 
@@ -78,13 +78,13 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             return conversionStatus;
         }
 
-        private HYSYSObjects.HYSYSStream CreateSourceStream(SulsimObjects.TrainSource str)
+        private HYSYSObjects.HYSYSStream CreateSourceStream(SulsimObjects.TrainSource trainSource)
         {
-            var hysysStream = new HYSYSObjects.HYSYSStream(str.Name);
+            var hysysStream = new HYSYSObjects.HYSYSStream(trainSource.Name);
 
-            hysysStream.Composition = CommonHelper.PublicMethods.SetupSulsimCompositionDic(str.Compositions);
-            hysysStream.Temperature = str.StreamTemperature;
-            hysysStream.Pressure = str.ConvertToAbsolutePressure(str.StreamPressure);
+            hysysStream.Composition = CommonHelper.PublicMethods.SetupSulsimCompositionDic(trainSource.Compositions);
+            hysysStream.Temperature = trainSource.StreamTemperature;
+            hysysStream.Pressure = trainSource.ConvertToAbsolutePressure(trainSource.StreamPressure);
 
             return hysysStream;
         }
