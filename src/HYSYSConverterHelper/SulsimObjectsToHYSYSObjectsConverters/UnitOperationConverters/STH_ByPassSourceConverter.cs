@@ -108,18 +108,18 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             }
             tee.Outlets = new List<HYSYSStream>();
 
-            HYSYSStream tmpByPassStream = null;
+            HYSYSStream byPassStream = null;
             for (int i = 0; i < sulsimObject.Outlets.Count; i++)
             {
-                HYSYSStream streamTmp = tee.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimObject.Outlets[i].Name, hysysDataRoot.HYSYSStreams);
+                HYSYSStream outletStream = tee.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimObject.Outlets[i].Name, hysysDataRoot.HYSYSStreams);
                 // Every non-Normal outlet is flagged as a bypass. If several are present, the last
                 // one gets the flow specification.
                 if (sulsimObject.Outlets[i].SulsimPipeType != SulsimPipeType.Normal)
                 {
-                    streamTmp.IsByPassStream = true;
-                    tmpByPassStream = streamTmp;
+                    outletStream.IsByPassStream = true;
+                    byPassStream = outletStream;
                 }
-                tee.Outlets.Add(streamTmp);
+                tee.Outlets.Add(outletStream);
             }
             //ByPass rate
             switch (sulsimObject.ByPassFractionOrOthers.Type)
@@ -135,18 +135,18 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 case RunOffSetType.MoleFlow:
                     // The flow is set on the flagged bypass outlet; without one there is nothing
                     // to set it on.
-                    if (tmpByPassStream == null)
+                    if (byPassStream == null)
                     {
                         return false;
                     }
-                    tmpByPassStream.MolarFlow = sulsimObject.ByPassFractionOrOthers.Value;
+                    byPassStream.MolarFlow = sulsimObject.ByPassFractionOrOthers.Value;
                     break;
                 case RunOffSetType.MassFlow:
-                    if (tmpByPassStream == null)
+                    if (byPassStream == null)
                     {
                         return false;
                     }
-                    tmpByPassStream.MassFlow = sulsimObject.ByPassFractionOrOthers.Value;
+                    byPassStream.MassFlow = sulsimObject.ByPassFractionOrOthers.Value;
                     break;
                 default:
                     break;
