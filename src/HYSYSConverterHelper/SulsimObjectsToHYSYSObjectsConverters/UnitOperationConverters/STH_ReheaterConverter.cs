@@ -9,11 +9,6 @@ using System.Collections.Generic;
 using System.Linq;
 namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperationConverters
 {
-    using HYSYSObjects;
-    using HYSYSObjects.UnitOperations;
-    using SulsimObjects.SulfurObjects;
-    using System.Collections.Generic;
-    using System.Linq;
     using static CommonHelper.SulsimObjectHelper;
 
     /// <summary>
