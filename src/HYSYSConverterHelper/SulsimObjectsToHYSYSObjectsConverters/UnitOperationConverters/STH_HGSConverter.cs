@@ -28,7 +28,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
 
                     tee.Inlet = tee.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimHGS.Inlets[0].Name, hysysDataRoot.HYSYSStreams);
                     tee.Inlet.Destination = tee;
-                    int byPassStreamNumber = 0;
+                    int normalStreamNumber = 0;
                     for (int i = 0; i < sulsimHGS.Outlets.Count; i++)
                     {
                         SulsimStream sulsimStream = sulsimHGS.Outlets[i];
@@ -38,7 +38,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                             // The count is checked before it is incremented, so a third Normal
                             // outlet is the one that fails. Streams moved before that point stay
                             // moved.
-                            if (byPassStreamNumber > 1)
+                            if (normalStreamNumber > 1)
                             {
                                 conversionMessage = "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Error_ConnnectionInfo, sulsimHGS.Name);
                                 return ConversionStatus.Failed;
@@ -49,7 +49,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                             i--;
                             sulsimStream.Source = sulsimHGS.AssociateDoublePassWasteHeatExchanger;
                             sulsimHGS.AssociateDoublePassWasteHeatExchanger.Outlets.Add(sulsimStream);
-                            byPassStreamNumber++;
+                            normalStreamNumber++;
                         }
                         //byPass stream
                         else
