@@ -106,14 +106,14 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
             // first are ignored.
             if (sulsimObject.Outlets.Count == 0)
             {
-                HYSYSStream to = new HYSYSStream(NameGenerator.GenerateStreamName());
-                hysysDataRoot.HYSYSStreams.Add(to);
-                tee.Outlets.Add(to);
+                HYSYSStream mainOutlet = new HYSYSStream(NameGenerator.GenerateStreamName());
+                hysysDataRoot.HYSYSStreams.Add(mainOutlet);
+                tee.Outlets.Add(mainOutlet);
             }
             else
             {
-                HYSYSStream hysysByPassStream = tee.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimObject.Outlets[0].Name, hysysDataRoot.HYSYSStreams);
-                tee.Outlets.Add(hysysByPassStream);
+                HYSYSStream mainOutlet = tee.GetHYSYSStreamByNameIfNotFoundAddDefault(sulsimObject.Outlets[0].Name, hysysDataRoot.HYSYSStreams);
+                tee.Outlets.Add(mainOutlet);
             }
             
             switch (sulsimObject.RunOffFractionOrOthers.Type)
