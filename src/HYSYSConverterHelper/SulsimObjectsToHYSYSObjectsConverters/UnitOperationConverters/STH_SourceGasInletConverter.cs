@@ -61,16 +61,16 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 {
                     var hysysValve = new HYSYSObjects.UnitOperations.HYSYSValve(NameGenerator.GenerateUnitOperationName("V"));
                     //需要创建一个临时的Inlet Stream，作为Valve和原先mixer出口Stream之间的连接
-                    var hysysMixerInletStream = new HYSYSObjects.HYSYSStream(NameGenerator.GenerateStreamName());
+                    var hysysValveInletStream = new HYSYSObjects.HYSYSStream(NameGenerator.GenerateStreamName());
 
                     // The valve is inserted between the mixer and its original outlet: the mixer
                     // now feeds a new intermediate stream, and the old outlet becomes the valve
                     // outlet.
                     var hysysMixerOutletStream = hysysMixer.Outlet;
                     //断开Mixer与原Stream的联系
-                    hysysMixer.Outlet = hysysMixerInletStream;
+                    hysysMixer.Outlet = hysysValveInletStream;
                     //连接Valve的Inlet Stream
-                    hysysValve.Inlet = hysysMixerInletStream;
+                    hysysValve.Inlet = hysysValveInletStream;
                     hysysValve.Outlet = hysysMixerOutletStream;
 
                     // Type 0 is a pressure drop set on the valve; any other type is an outlet
@@ -85,7 +85,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     }
 
                     hysysDataRoot.HYSYSUnitOperations.Add(hysysValve);
-                    hysysDataRoot.HYSYSStreams.Add(hysysMixerInletStream);
+                    hysysDataRoot.HYSYSStreams.Add(hysysValveInletStream);
                 }
 
                 //设置入料气体流量
