@@ -593,10 +593,10 @@ namespace HYSYSConverterHelper
                         case 7:
                             converter = new STH_SourceGasInletConverter();
                             break;
-                        case 11:
-                        case 12:
-                        case 13:
-                        case 14:
+                        case EnumUnitOpType.SULSIM_FURNACE_EMPIRICAL:
+                        case EnumUnitOpType.SULSIM_FURNACE_THERMODYNAMIC:
+                        case EnumUnitOpType.SULSIM_FURNACE_OUTLETKNOWN:
+                        case EnumUnitOpType.SULSIM_FURNACE_TWOCHAMBER:
                             converter = new STH_FurnaceConverter();
                             break;
                         case 15:
@@ -621,9 +621,9 @@ namespace HYSYSConverterHelper
                         case 25:
                             converter = new STH_ReheaterConverter();
                             break;
-                        case 27:
-                        case 28:
-                        case 29:
+                        case SulsimUnitOpTypes.SulsimClausCatalyticConverter:
+                        case SulsimUnitOpTypes.SulsimSubDewPointConverter:
+                        case SulsimUnitOpTypes.SulsimSelectiveOxidationConverter:
                             converter = new STH_ConverterConverter();
                             break;
                         case 31:
@@ -661,8 +661,8 @@ namespace HYSYSConverterHelper
                         case 47:
                             converter = new STH_AbsorberConverter();
                             break;
-                        case 49:
-                        case 50:
+                        case (int)SulsimConvertHelper.SulsimUnitOperationType.ThermalIncinerator:
+                        case (int)SulsimConvertHelper.SulsimUnitOperationType.CatalyticIncinerator:
                             converter = new STH_IncineratorConverter();
                             break;
                         case 51:

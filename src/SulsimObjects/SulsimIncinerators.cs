@@ -9,7 +9,7 @@ namespace SulsimObjects
     /// </summary>
     public class SulsimThermalIncinerator : SulsimUnitOperationBase
     {
-        public SulsimThermalIncinerator(string name) : base(name, 49)
+        public SulsimThermalIncinerator(string name) : base(name, (int)CommonHelper.SulsimConvertHelper.SulsimUnitOperationType.ThermalIncinerator)
         {
         }
 
@@ -32,7 +32,7 @@ namespace SulsimObjects
     /// </summary>
     public class SulsimCatalytictIncinerator : SulsimUnitOperationBase
     {
-        public SulsimCatalytictIncinerator(string name) : base(name, 50)
+        public SulsimCatalytictIncinerator(string name) : base(name, (int)CommonHelper.SulsimConvertHelper.SulsimUnitOperationType.CatalyticIncinerator)
         {
         }
 
