@@ -443,8 +443,8 @@ namespace HYSYSConverterHelper
                 }
 
                 //不管到底采用了哪种方式设置Fluid Package都需要通过HTA_HYSYSComponentConverter来确保Component存在
-                var tempCompetentManager = new HTA_HYSYSComponentConverter(vFluidPkg);
-                tempCompetentManager.AddMissingSulfurComponent();
+                var componentConverter = new HTA_HYSYSComponentConverter(vFluidPkg);
+                componentConverter.AddMissingSulfurComponent();
 
                 if (vBasisManager.CanEndBasisChange)
                 {
