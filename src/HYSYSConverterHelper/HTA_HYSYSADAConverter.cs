@@ -28,17 +28,17 @@ namespace HYSYSConverterHelper
                 return ConversionStatus.Failed;
             }
 
-            SRUAirDemandAnalyzer sruHTA = null;
+            SRUAirDemandAnalyzer sruADA = null;
 
             try
             {
                 // Adds the operation to the flowsheet under its trimmed name.
-                sruHTA = _sruFlowsheet[Type.Missing].Add(hysysDataObj.Name.Trim(), "SRUAirDemandAnalyzer");
+                sruADA = _sruFlowsheet[Type.Missing].Add(hysysDataObj.Name.Trim(), "SRUAirDemandAnalyzer");
 
-                sruHTA.MaximumIterations.SetValue(1000, Type.Missing);
+                sruADA.MaximumIterations.SetValue(1000, Type.Missing);
 
                 // Reuses a stream of that name when present, otherwise creates it.
-                sruHTA.SampleStream = GetMaterialStream(hysysDataObj.SampleStream.Name);
+                sruADA.SampleStream = GetMaterialStream(hysysDataObj.SampleStream.Name);
 
 
                 switch (hysysDataObj.TargetVaribleType)
@@ -47,28 +47,28 @@ namespace HYSYSConverterHelper
                         // Percent and ppmv targets are multiplied by 100 before being passed on;
                         // the H2S ratio is passed through unchanged. An unmatched type leaves
                         // target value and variable unset.
-                        sruHTA.TargetValue.Value = hysysDataObj.TargetVariableValue * 100;
-                        sruHTA.TargetVariable = Belnelia.HYSYS.TargetVarType_enum.AirDemand;
+                        sruADA.TargetValue.Value = hysysDataObj.TargetVariableValue * 100;
+                        sruADA.TargetVariable = Belnelia.HYSYS.TargetVarType_enum.AirDemand;
                         break;
                     case HYSYSObjects.UnitOperations.TargetVarType_enum.H2SRatio:
-                        sruHTA.TargetValue.Value = hysysDataObj.TargetVariableValue;
-                        sruHTA.TargetVariable = Belnelia.HYSYS.TargetVarType_enum.H2SRatio;
+                        sruADA.TargetValue.Value = hysysDataObj.TargetVariableValue;
+                        sruADA.TargetVariable = Belnelia.HYSYS.TargetVarType_enum.H2SRatio;
                         break;
                     case HYSYSObjects.UnitOperations.TargetVarType_enum.H2SWetMole_PPMV:
-                        sruHTA.TargetValue.Value = hysysDataObj.TargetVariableValue * 100;
-                        sruHTA.TargetVariable = Belnelia.HYSYS.TargetVarType_enum.H2SWetMole;
+                        sruADA.TargetValue.Value = hysysDataObj.TargetVariableValue * 100;
+                        sruADA.TargetVariable = Belnelia.HYSYS.TargetVarType_enum.H2SWetMole;
                         break;
                     case HYSYSObjects.UnitOperations.TargetVarType_enum.H2SDryMole_PPMV:
-                        sruHTA.TargetValue.Value = hysysDataObj.TargetVariableValue * 100;
-                        sruHTA.TargetVariable = Belnelia.HYSYS.TargetVarType_enum.H2SDryMole;
+                        sruADA.TargetValue.Value = hysysDataObj.TargetVariableValue * 100;
+                        sruADA.TargetVariable = Belnelia.HYSYS.TargetVarType_enum.H2SDryMole;
                         break;
                     case HYSYSObjects.UnitOperations.TargetVarType_enum.SO2WetMole_PPMV:
-                        sruHTA.TargetValue.Value = hysysDataObj.TargetVariableValue * 100;
-                        sruHTA.TargetVariable = Belnelia.HYSYS.TargetVarType_enum.SO2WetMole;
+                        sruADA.TargetValue.Value = hysysDataObj.TargetVariableValue * 100;
+                        sruADA.TargetVariable = Belnelia.HYSYS.TargetVarType_enum.SO2WetMole;
                         break;
                     case HYSYSObjects.UnitOperations.TargetVarType_enum.SO2DryMole_PPMV:
-                        sruHTA.TargetValue.Value = hysysDataObj.TargetVariableValue * 100;
-                        sruHTA.TargetVariable = Belnelia.HYSYS.TargetVarType_enum.SO2DryMole;
+                        sruADA.TargetValue.Value = hysysDataObj.TargetVariableValue * 100;
+                        sruADA.TargetVariable = Belnelia.HYSYS.TargetVarType_enum.SO2DryMole;
                         break;
                 }
 
@@ -78,7 +78,7 @@ namespace HYSYSConverterHelper
                     // is of that type; otherwise the analyzer stays unlinked without an error.
                     SRURF sruRF = GetUnitOperation(hysysDataObj.RFName) as SRURF;
                     if (sruRF != null)
-                        sruHTA.ReactionFurnace = sruRF;
+                        sruADA.ReactionFurnace = sruRF;
                 }
 
                 var solver = (_sruFlowsheet.Application as Belnelia.HYSYS.Application).ActiveDocument.Solver;
@@ -100,7 +100,7 @@ namespace HYSYSConverterHelper
             finally
             {
                 // Releases the COM reference on every path, including failures.
-                ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.SRUAirDemandAnalyzer>(ref sruHTA, false);
+                ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.SRUAirDemandAnalyzer>(ref sruADA, false);
             }
         }
     }
