@@ -16,10 +16,10 @@ namespace HYSYSConverterHelper
             _sruFlowsheet = sruFlowsheet;
         }
 
-        public HYSYSObjectToAppInstanceConverterBase(Flowsheet sruFlowsheet, bool isolveron)
+        public HYSYSObjectToAppInstanceConverterBase(Flowsheet sruFlowsheet, bool isSolverOn)
         {
             _sruFlowsheet = sruFlowsheet;
-            _isSolverOn = isolveron;
+            _isSolverOn = isSolverOn;
         }
 
         protected Belnelia.HYSYS.ProcessStream GetMaterialStream(string strname)
