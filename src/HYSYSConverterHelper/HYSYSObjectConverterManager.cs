@@ -468,8 +468,7 @@ namespace HYSYSConverterHelper
         {
             // The match is on the exact display name of the property package. Returns null when no
             // package has that name.
-            var fluidPkg = hyBM.FluidPackages.OfType<Belnelia.HYSYS.FluidPackage>().FirstOrDefault(p => p.PropertyPackageName == "Sulsim (Sulfur Recovery)");
-            return fluidPkg;
+            return hyBM.FluidPackages.OfType<Belnelia.HYSYS.FluidPackage>().FirstOrDefault(p => p.PropertyPackageName == "Sulsim (Sulfur Recovery)");
         }
         #endregion
 

@@ -48,11 +48,9 @@ namespace HYSYSConverterHelper
         {
             // Name match ignores case under the invariant culture; returns null when nothing
             // matches.
-            _IOperation matchingItem = (from _IOperation x in _sruFlowsheet[Type.Missing]
-                                        where string.Equals(name, x.name, StringComparison.InvariantCultureIgnoreCase)
-                                        select x).FirstOrDefault();
-
-            return matchingItem;
+            return (from _IOperation x in _sruFlowsheet[Type.Missing]
+                    where string.Equals(name, x.name, StringComparison.InvariantCultureIgnoreCase)
+                    select x).FirstOrDefault();
         }
 
         protected Belnelia.HYSYS.ProcessStream CreateEnergyStream(string strname)
