@@ -175,7 +175,7 @@ namespace HYSYSConverterHelper
             {
               // A failure is logged and stops the remaining additions; components already added
               // stay in the package.
-              DataLogger.WriteContentToLogFile($"Error occured while AddMissingSulfurComponent\r\nMessage: {ex.Message}\r\nStack: {ex.StackTrace}",true, default(PermissibleColor), true, true);
+              DataLogger.WriteContentToLogFile($"Error occured while AddMissingSulfurComponent\r\nMessage: {ex.Message}\r\nStack: {ex.StackTrace}",true, PermissibleColor.Editor_Text_Default, true, true);
             }
             finally
             {

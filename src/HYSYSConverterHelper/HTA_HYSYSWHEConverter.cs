@@ -150,7 +150,7 @@ namespace HYSYSConverterHelper
              catch (Exception ex)
              {
 
-                DataLogger.WriteContentToLogFile($"Error occured while SetupSinglePassWHE {sWHE.Name}\r\nMessage: {ex.Message}\r\nStack: {ex.StackTrace}",true, default(PermissibleColor), true, true);
+                DataLogger.WriteContentToLogFile($"Error occured while SetupSinglePassWHE {sWHE.Name}\r\nMessage: {ex.Message}\r\nStack: {ex.StackTrace}",true, PermissibleColor.Editor_Text_Default, true, true);
                 return false;
              }
              finally
@@ -332,7 +332,7 @@ namespace HYSYSConverterHelper
             }
             catch (Exception ex)
             {
-                DataLogger.WriteContentToLogFile($"Error occured while SetupDoublePassWHE {dWHE.Name}\r\nMessage: {ex.Message}\r\nStack: {ex.StackTrace}",true, default(PermissibleColor), true, true);
+                DataLogger.WriteContentToLogFile($"Error occured while SetupDoublePassWHE {dWHE.Name}\r\nMessage: {ex.Message}\r\nStack: {ex.StackTrace}",true, PermissibleColor.Editor_Text_Default, true, true);
                 return false;
             }
             finally
