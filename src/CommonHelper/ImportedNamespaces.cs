@@ -40,7 +40,3 @@ namespace UpdateSulsimNodeHelper
 namespace HYSYSConverterHelper.SrubaseDataCreatorHelper
 {
 }
-
-namespace HYSYSConverterHelper.ConverterHelpers
-{
-}

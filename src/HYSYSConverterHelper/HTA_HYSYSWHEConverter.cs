@@ -4,12 +4,9 @@ using System;
 using Belnelia.HYSYS;
 
 using SulsimObjects;
-using SulsimObjects.Templates;
 using CommonHelper;
 using HYSYSObjects;
-using HYSYSObjects.Templates;
 using HYSYSObjects.UnitOperations;
-using HYSYSConverterHelper.ConverterHelpers;
 using static CommonHelper.ResourceCleaner;
 #endregion
 
