@@ -90,10 +90,10 @@ namespace HYSYSConverterHelper
                 conversionMessage = conversionMessage + "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Success, hysysObjectData.Name);
                 return ConversionStatus.Success;
             }
-            catch (Exception _ex)
+            catch (Exception ex)
             {
                 // Any failure is logged and reported as a failed conversion rather than thrown.
-                DataLogger.WriteContentToLogFile(_ex.Message, true, PermissibleColor.Red, true, true);
+                DataLogger.WriteContentToLogFile(ex.Message, true, PermissibleColor.Red, true, true);
                 conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_ErrorOccured_HTA, hysysObjectData.Name);
                 return ConversionStatus.Failed;
             }
