@@ -20,7 +20,7 @@ namespace Belnelia.HYSYS
         [DispId(0x60040000)]
         Components Components { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60040000)] get; }
         /// <summary>
-        /// Set as a BStr; the shown code places no limit on which names are accepted.
+        /// Set as a BStr; this declaration places no limit on which names are accepted.
         /// </summary>
         [DispId(0x60040001)]
         string PropertyPackageName { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60040001)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60040001)] [param: MarshalAs(UnmanagedType.BStr), In] set; }
