@@ -25,27 +25,27 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 return ConversionStatus.Failed;
             }
 
-            var hySysFiredReheater = hysysObjectData as HYSYSReducingGasGenerator;
+            var hysysReducingGasGenerator = hysysObjectData as HYSYSReducingGasGenerator;
             // Create Reducing gas generator in the flowsheet
-			var reducingGasGenerator = (SRUReducingGasGenerator)(_sruFlowsheet.Operations.Add(hySysFiredReheater.Name, "SRUReducingGasGenerator"));
+			var reducingGasGenerator = (SRUReducingGasGenerator)(_sruFlowsheet.Operations.Add(hysysReducingGasGenerator.Name, "SRUReducingGasGenerator"));
 
             // Create all the streams in the flowsheet 
-			var feedStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hySysFiredReheater.InletGas.Name));
+			var feedStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hysysReducingGasGenerator.InletGas.Name));
 			// The product, fuel and air streams are dereferenced without null checks, so each of
 			// them is required; only the hydrogen and steam streams are optional.
-			var productStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hySysFiredReheater.OutletGas.Name));
-			var fuelStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hySysFiredReheater.Fuel.Name));
-			var airStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hySysFiredReheater.Air.Name));
+			var productStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hysysReducingGasGenerator.OutletGas.Name));
+			var fuelStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hysysReducingGasGenerator.Fuel.Name));
+			var airStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hysysReducingGasGenerator.Air.Name));
 			ProcessStream hydrogenStream = null;
-            if (hySysFiredReheater.Hydrogen != null)
+            if (hysysReducingGasGenerator.Hydrogen != null)
             {
-                hydrogenStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hySysFiredReheater.Hydrogen.Name));
+                hydrogenStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hysysReducingGasGenerator.Hydrogen.Name));
             }
 
             ProcessStream steamStream = null;
-			if (hySysFiredReheater.Steam != null)
+			if (hysysReducingGasGenerator.Steam != null)
 			{
-				steamStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hySysFiredReheater.Steam.Name));
+				steamStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hysysReducingGasGenerator.Steam.Name));
 			}
 
 			// Connect the feed stream with process stream
@@ -70,9 +70,9 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
             // the value has been set or erased.
             var deltaP = reducingGasGenerator.DeltaP;
 			// Delta P
-			if (hySysFiredReheater.DeltaP != null)
+			if (hysysReducingGasGenerator.DeltaP != null)
 			{
-                deltaP.SetValue((double)hySysFiredReheater.DeltaP, HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.DELTA_P]);
+                deltaP.SetValue((double)hysysReducingGasGenerator.DeltaP, HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.DELTA_P]);
 			}
             else
             {
@@ -87,10 +87,10 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
 
 
 			// Additional Combustion Air
-			if (hySysFiredReheater.BurnStoichiometry.HasValue)
+			if (hysysReducingGasGenerator.BurnStoichiometry.HasValue)
             {
                 // The imported fraction is scaled to a percentage, so 0.25 becomes 25 %.
-                reducingGasGenerator.BurnStoich.SetValue(((double)hySysFiredReheater.BurnStoichiometry.Value * 100), HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
+                reducingGasGenerator.BurnStoich.SetValue(((double)hysysReducingGasGenerator.BurnStoichiometry.Value * 100), HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
             }
             else
             {
@@ -101,22 +101,22 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
             }
 
             // Steam to Gas ratio
-            if (hySysFiredReheater.Steam != null)
+            if (hysysReducingGasGenerator.Steam != null)
             {
                 // Steam ratios are set only when a steam stream exists; without one, whatever
                 // ratio is already present is left untouched.
-                if (hySysFiredReheater.SteamToFuelRatioMole.HasValue)
+                if (hysysReducingGasGenerator.SteamToFuelRatioMole.HasValue)
                 {
-                    reducingGasGenerator.SteamMoleRatio.SetValue(((double)hySysFiredReheater.SteamToFuelRatioMole.Value * 100), HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
+                    reducingGasGenerator.SteamMoleRatio.SetValue(((double)hysysReducingGasGenerator.SteamToFuelRatioMole.Value * 100), HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
                 }
 
             }
             
-            if (hySysFiredReheater.Steam != null)
+            if (hysysReducingGasGenerator.Steam != null)
             {
-                if (hySysFiredReheater.StreamToFuelRatioMass.HasValue)
+                if (hysysReducingGasGenerator.StreamToFuelRatioMass.HasValue)
                 {
-                    reducingGasGenerator.SteamMassRatio.SetValue(((double)hySysFiredReheater.StreamToFuelRatioMass.Value * 100), HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
+                    reducingGasGenerator.SteamMassRatio.SetValue(((double)hysysReducingGasGenerator.StreamToFuelRatioMass.Value * 100), HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
                 }
             }
             
@@ -124,18 +124,18 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
             try
             {
                 // A failure here is logged and does not fail the conversion.
-                reducingGasGenerator.BurnType = GetBurnType(hySysFiredReheater.BurnType);
+                reducingGasGenerator.BurnType = GetBurnType(hysysReducingGasGenerator.BurnType);
             }
             catch(Exception e)
             {
-                conversionMessage += "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_SetBurnTypeFailed, hySysFiredReheater.Name);
+                conversionMessage += "\r\n" + string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_SetBurnTypeFailed, hysysReducingGasGenerator.Name);
                 DataLogger.WriteContentToLogFile(conversionMessage + "\r\nMessage: " + e.Message + "\r\nStack trace: " + e.StackTrace,
                     false, PermissibleColor.NotSupprting, true, true);
             }
 
             var conversionStatus = ConversionStatus.Success;
             // The success text goes before any burn type warning built above, which is kept.
-            conversionMessage = string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Success, hySysFiredReheater.Name) + conversionMessage;
+            conversionMessage = string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Success, hysysReducingGasGenerator.Name) + conversionMessage;
             return conversionStatus;
         }
 
