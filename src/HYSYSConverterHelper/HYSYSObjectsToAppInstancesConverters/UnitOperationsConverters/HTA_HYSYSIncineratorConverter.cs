@@ -103,10 +103,10 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
             if (hysysCatalyticIncinerator.Breakthrough.Count > 0)
             {
                 double[] breakthroughCompositions = incinerator.BreakthroughCompositionsValue;
-                string[] breakthroughCompostionNames = incinerator.BreakthroughComponentNames;
+                string[] breakthroughComponentNames = incinerator.BreakthroughComponentNames;
                 for(int i = 0; i < breakthroughCompositions.Length; i++)
                 {
-                    var compName = breakthroughCompostionNames[i];
+                    var compName = breakthroughComponentNames[i];
                     // As on the thermal path, components missing from the source keep the value
                     // the unit already had.
                     if (!hysysCatalyticIncinerator.Breakthrough.ContainsKey(compName))
@@ -134,15 +134,15 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
            
             var incinerator = _sruFlowsheet.Operations.Add(hysysThermalIncinerator.Name, "SRUIncinerator") as SRUIncinerator;
 
-            var feeds = GetMaterialStream(hysysThermalIncinerator.Inlet.Name);
-            var products = GetMaterialStream(hysysThermalIncinerator.Outlet.Name);
-            var fuels = GetMaterialStream(hysysThermalIncinerator.FuelGas.Name);
-            var airs = GetMaterialStream(hysysThermalIncinerator.Air.Name);
+            var feedStream = GetMaterialStream(hysysThermalIncinerator.Inlet.Name);
+            var productStream = GetMaterialStream(hysysThermalIncinerator.Outlet.Name);
+            var fuelStream = GetMaterialStream(hysysThermalIncinerator.FuelGas.Name);
+            var airStream = GetMaterialStream(hysysThermalIncinerator.Air.Name);
 
-            incinerator.FeedStream = feeds;
-            incinerator.ProductStream = products;
-            incinerator.FuelStream = fuels;
-            incinerator.AirStream = airs;
+            incinerator.FeedStream = feedStream;
+            incinerator.ProductStream = productStream;
+            incinerator.FuelStream = fuelStream;
+            incinerator.AirStream = airStream;
             // The stack flag is set before any pressure drop, since the incinerator drop is erased
             // when a stack is present.
             incinerator.IncludeStack = hysysThermalIncinerator.IncludeStack;
@@ -213,10 +213,10 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
             if (hysysThermalIncinerator.Breakthrough.Count > 0 && incinerator.BreakthroughCompositions.CanModify[0])
             {
                 double[] breakthroughCompositions = incinerator.BreakthroughCompositionsValue;
-                string[] breakthroughCompostionNames = incinerator.BreakthroughComponentNames;
+                string[] breakthroughComponentNames = incinerator.BreakthroughComponentNames;
                 for (int i = 0; i < breakthroughCompositions.Length; i++)
                 {
-                    var compName = breakthroughCompostionNames[i];
+                    var compName = breakthroughComponentNames[i];
                     // Components missing from the source keep the value the unit already had.
                     if (hysysThermalIncinerator.Breakthrough.ContainsKey(compName))
                     {
@@ -240,15 +240,15 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
         private bool MatchHYSYSStreamComposition(Dictionary<string, double> composition, RealFlexVariable componentMolarFraction)
         {
             var comps = _sruFlowsheet.FluidPackage.Components;
-            int comscount = comps.Count;
-            var fractions = new double[comscount];
+            int componentCount = comps.Count;
+            var fractions = new double[componentCount];
 
             foreach (var comp in composition)
             {
-                int hInd = GetHysysComponentIndex(comps, comp.Key);
-                if (hInd != -1 && hInd <= comscount)
+                int index = GetHysysComponentIndex(comps, comp.Key);
+                if (index != -1 && index <= componentCount)
                 {
-                    fractions[hInd] = comp.Value / 100.0;
+                    fractions[index] = comp.Value / 100.0;
                 }
             }
             componentMolarFraction.SetValues(fractions, "");
