@@ -23,41 +23,41 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 return ConversionStatus.Failed;
             }
 
-            Belnelia.HYSYS.SRUQuenchSection oqs = _sruFlowsheet[Type.Missing].Add(hyQuenchSection.Name, @"SRUQUENCHSECTION");
+            Belnelia.HYSYS.SRUQuenchSection quenchSection = _sruFlowsheet[Type.Missing].Add(hyQuenchSection.Name, @"SRUQUENCHSECTION");
 
-            oqs.FeedStream = GetMaterialStream(hyQuenchSection.InletGas.Name);
-            oqs.ProcessedStream = GetMaterialStream(hyQuenchSection.OutletGas.Name);
+            quenchSection.FeedStream = GetMaterialStream(hyQuenchSection.InletGas.Name);
+            quenchSection.ProcessedStream = GetMaterialStream(hyQuenchSection.OutletGas.Name);
             if (hyQuenchSection.DeltaP != null)
             {
-                oqs.DeltaP.SetValue(hyQuenchSection.DeltaP.Value, DefaultUnit.UnitsDic[UnitsBasis.DeltaP]);
+                quenchSection.DeltaP.SetValue(hyQuenchSection.DeltaP.Value, DefaultUnit.UnitsDic[UnitsBasis.DeltaP]);
             }
-            else if (!HYSYSRealVariableHelper.IsEmpty(oqs.DeltaP) && oqs.DeltaP.CanModify)
+            else if (!HYSYSRealVariableHelper.IsEmpty(quenchSection.DeltaP) && quenchSection.DeltaP.CanModify)
             {
-                oqs.DeltaP.Erase();
+                quenchSection.DeltaP.Erase();
             }
             if (hyQuenchSection.DeltaT != null)
             {
                 // The sign is reversed when copying, so a source DeltaT of 20 becomes -20 on the
                 // target.
-                oqs.DeltaT.SetValue(-hyQuenchSection.DeltaT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
+                quenchSection.DeltaT.SetValue(-hyQuenchSection.DeltaT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
             }
-            else if (!HYSYSRealVariableHelper.IsEmpty(oqs.DeltaT) && oqs.DeltaT.CanModify)
+            else if (!HYSYSRealVariableHelper.IsEmpty(quenchSection.DeltaT) && quenchSection.DeltaT.CanModify)
             {
-                oqs.DeltaT.Erase();
+                quenchSection.DeltaT.Erase();
             }
             // The quench temperatures are only ever set. A missing source value keeps whatever the
             // target already has.
             if (hyQuenchSection.H2Temp != null)
             {
-                oqs.H2QuenchTemp.SetValue(hyQuenchSection.H2Temp.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
+                quenchSection.H2QuenchTemp.SetValue(hyQuenchSection.H2Temp.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
             }
             if (hyQuenchSection.H2STemp != null)
             {
-                oqs.H2SSO2QuenchTemp.SetValue(hyQuenchSection.H2STemp.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
+                quenchSection.H2SSO2QuenchTemp.SetValue(hyQuenchSection.H2STemp.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
             }
             if (hyQuenchSection.COTemp != null)
             {
-                oqs.COQuenchTemp.SetValue(hyQuenchSection.COTemp.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
+                quenchSection.COQuenchTemp.SetValue(hyQuenchSection.COTemp.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
             }
             return ConversionStatus.Success;
         }
