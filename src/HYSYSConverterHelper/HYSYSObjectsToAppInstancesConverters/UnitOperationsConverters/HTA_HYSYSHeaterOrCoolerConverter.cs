@@ -67,21 +67,21 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 }
             }
 
-            bool bSUCCESS = false;
+            bool created = false;
             if (data.IsHeater)
             {
                 if (this.CreateHeater(ref inlet, ref outlet, data))
-                    bSUCCESS = true;
+                    created = true;
             }
             else
             {
                 if (this.CreateCooler(ref inlet, ref outlet, data))
-                    bSUCCESS = true;
+                    created = true;
             }
             CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.ProcessStream>(ref inlet, false);
             CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.ProcessStream>(ref outlet, false);
 
-            if (bSUCCESS)
+            if (created)
             {
                 conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_Success, hysysObjectData.Name);
                 return ConversionStatus.Success;
@@ -102,7 +102,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
         private bool CreateHeater(ref Belnelia.HYSYS.ProcessStream inlet, ref Belnelia.HYSYS.ProcessStream outlet,
             HYSYSHeaterOrCooler data)
         {
-            bool IsSuccessCreated = true;
+            bool isCreated = true;
 
             Belnelia.HYSYS.HeaterOp heater = null;
             try
@@ -111,8 +111,8 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
 
                 if (heater == null)
                 {
-                    IsSuccessCreated = false;
-                    return IsSuccessCreated;
+                    isCreated = false;
+                    return isCreated;
                 }
 
                 // The note count taken here is never read afterwards.
@@ -177,7 +177,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
             {
                 DataLogger.WriteContentToLogFile(string.Format("Error occured while ConvertHYSYSObjectToAppInstance {0}\r\nMessage: {1}\r\nStack: {2}",
                     data.Name, err.Message, err.StackTrace), true, PermissibleColor.Red, true, true);
-                IsSuccessCreated = false;
+                isCreated = false;
             }
             finally
             {
@@ -186,7 +186,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.HeaterOp>(ref heater, false);
             }
 
-            return IsSuccessCreated;
+            return isCreated;
         }
 
         /// <summary>
@@ -195,15 +195,15 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
         private bool CreateCooler(ref Belnelia.HYSYS.ProcessStream inlet, ref Belnelia.HYSYS.ProcessStream outlet,
             HYSYSHeaterOrCooler data)
         {
-            bool IsSuccessCreated = true;
+            bool isCreated = true;
             Belnelia.HYSYS.CoolerOp cooler = null;
             try
             {
                 cooler = this._sruFlowsheet.UnitOperations.Add(data.Name.Trim(), "CoolerOpObject") as Belnelia.HYSYS.CoolerOp;
                 if (cooler == null)
                 {
-                    IsSuccessCreated = false;
-                    return IsSuccessCreated;
+                    isCreated = false;
+                    return isCreated;
                 }
 
                 cooler.FeedStream = inlet;
@@ -260,14 +260,14 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
             {
                 DataLogger.WriteContentToLogFile(string.Format("Error occured while ConvertHYSYSObjectToAppInstance {0}\r\nMessage: {1}\r\nStack: {2}",
                     data.Name, err.Message, err.StackTrace), true, PermissibleColor.Red, true, true);
-                IsSuccessCreated = false;
+                isCreated = false;
             }
             finally
             {
                 CommonHelper.ResourceCleaner.ReleaseComObjectHelper<Belnelia.HYSYS.CoolerOp>(ref cooler, false);
             }
 
-            return IsSuccessCreated;
+            return isCreated;
         }
 
         #endregion Support Function
