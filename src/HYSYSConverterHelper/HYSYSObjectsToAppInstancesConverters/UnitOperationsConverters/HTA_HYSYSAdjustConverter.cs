@@ -172,7 +172,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
 
             // Set maximum iteration.
             if (hysysAdjust.MaximumIterations.HasValue)
-                adjustCreated.MaximumIterationsValue = (int)hysysAdjust.MaximumIterations.Value;
+                adjustCreated.MaximumIterationsValue = hysysAdjust.MaximumIterations.Value;
             // Add tolerance and stepsize for HTA since HTA has default value here.
             if (hysysAdjust.Tolerance.HasValue)
                 adjustCreated.Tolerance.SetValue((double)hysysAdjust.Tolerance, HYSYSObjects.DefaultUnit.UnitsDic[targetVarUnitsBasis]);

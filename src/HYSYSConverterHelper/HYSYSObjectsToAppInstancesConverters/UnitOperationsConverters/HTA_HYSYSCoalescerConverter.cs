@@ -41,7 +41,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     coalescerCreated.LiquidProductStream = GetMaterialStream(hysysCoalescer.LiquidSOutlet.Name);
                     if (hysysCoalescer.DeltaP.HasValue)
                     {
-                        coalescerCreated.DeltaP.SetValue((double)hysysCoalescer.DeltaP.Value, DefaultUnit.UnitsDic[UnitsBasis.DeltaP]);
+                        coalescerCreated.DeltaP.SetValue(hysysCoalescer.DeltaP.Value, DefaultUnit.UnitsDic[UnitsBasis.DeltaP]);
                     }
                     else
                     {
@@ -56,7 +56,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     if (hysysCoalescer.DeltaT.HasValue)
                     {
                         // DeltaT is stored with its sign reversed.
-                        coalescerCreated.DeltaT.SetValue(-(double)hysysCoalescer.DeltaT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
+                        coalescerCreated.DeltaT.SetValue(-hysysCoalescer.DeltaT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
                     }
                     else
                     {
@@ -68,7 +68,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     }
                     if (hysysCoalescer.PercentEntrainment.HasValue)
                     {
-                        coalescerCreated.PercentEntrainment.SetValue((double)hysysCoalescer.PercentEntrainment.Value, DefaultUnit.UnitsDic[UnitsBasis.PercentValue]);
+                        coalescerCreated.PercentEntrainment.SetValue(hysysCoalescer.PercentEntrainment.Value, DefaultUnit.UnitsDic[UnitsBasis.PercentValue]);
                     }
                     if (hysysCoalescer.MassEntrainment.HasValue)
                     {
@@ -79,7 +79,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                             if (coalescerCreated.PercentEntrainment.CanModify)
                                 coalescerCreated.PercentEntrainment.Erase();
                         }
-                        coalescerCreated.MassEntrainment.SetValue((double)hysysCoalescer.MassEntrainment.Value, DefaultUnit.UnitsDic[UnitsBasis.SmallMassFlow]);
+                        coalescerCreated.MassEntrainment.SetValue(hysysCoalescer.MassEntrainment.Value, DefaultUnit.UnitsDic[UnitsBasis.SmallMassFlow]);
 
                     }
 

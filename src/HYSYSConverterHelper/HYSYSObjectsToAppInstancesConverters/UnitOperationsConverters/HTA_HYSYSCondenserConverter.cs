@@ -52,7 +52,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 {
                     // When OutletP is also given, this DeltaP is erased below and outlet pressure
                     // wins.
-                    condenserCreated.DeltaP.SetValue((double)hysysCondenser.DeltaP.Value, DefaultUnit.UnitsDic[UnitsBasis.DeltaP]);
+                    condenserCreated.DeltaP.SetValue(hysysCondenser.DeltaP.Value, DefaultUnit.UnitsDic[UnitsBasis.DeltaP]);
                 }
 
                 if (hysysCondenser.OutletP.HasValue)
@@ -63,12 +63,12 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     // outlet pressure is not set.
                     if (HYSYSRealVariableHelper.IsEmpty(deltaPRealVar))
                     {
-                        productVaporStream.Pressure.SetValue((double)hysysCondenser.OutletP.Value, DefaultUnit.UnitsDic[UnitsBasis.Pressure]);
+                        productVaporStream.Pressure.SetValue(hysysCondenser.OutletP.Value, DefaultUnit.UnitsDic[UnitsBasis.Pressure]);
                     }
                     else if (deltaPRealVar.CanModify)
                     {
                         deltaPRealVar.Erase();
-                        productVaporStream.Pressure.SetValue((double)hysysCondenser.OutletP.Value, DefaultUnit.UnitsDic[UnitsBasis.Pressure]);
+                        productVaporStream.Pressure.SetValue(hysysCondenser.OutletP.Value, DefaultUnit.UnitsDic[UnitsBasis.Pressure]);
                     }
 
                     // Releases the COM reference taken for the check.
@@ -78,7 +78,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 if (hysysCondenser.DeltaT.HasValue)
                 {
                     // DeltaT is stored with its sign reversed; for example 10 becomes -10.
-                    condenserCreated.DeltaT.SetValue(-(double)hysysCondenser.DeltaT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
+                    condenserCreated.DeltaT.SetValue(-hysysCondenser.DeltaT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
                 }
 
                 if (hysysCondenser.OutletT.HasValue)
@@ -88,12 +88,12 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     // outlet temperature is fixed.
                     if (HYSYSRealVariableHelper.IsEmpty(deltaTRealVar))
                     {
-                        productVaporStream.Temperature.SetValue((double)hysysCondenser.OutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
+                        productVaporStream.Temperature.SetValue(hysysCondenser.OutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
                     }
                     else if (deltaTRealVar.CanModify)
                     {
                         deltaTRealVar.Erase();
-                        productVaporStream.Temperature.SetValue((double)hysysCondenser.OutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
+                        productVaporStream.Temperature.SetValue(hysysCondenser.OutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
                     }
 
                     CommonHelper.ResourceCleaner.ReleaseComObjectHelper(ref deltaTRealVar);
@@ -102,7 +102,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 if (hysysCondenser.PercentEntrainment.HasValue)
                 {
                     // Set as a raw value with no unit conversion, unlike the other properties.
-                    condenserCreated.PercentEntrainment.Value = (double)hysysCondenser.PercentEntrainment.Value;
+                    condenserCreated.PercentEntrainment.Value = hysysCondenser.PercentEntrainment.Value;
                 }
 
                 if (hysysCondenser.MassEntrainment.HasValue)
@@ -112,12 +112,12 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     // when both are present.
                     if (HYSYSRealVariableHelper.IsEmpty(percentEntrainmentRealVar))
                     {
-                        condenserCreated.MassEntrainment.SetValue( (double)hysysCondenser.MassEntrainment.Value, DefaultUnit.UnitsDic[UnitsBasis.SmallMassFlow]);
+                        condenserCreated.MassEntrainment.SetValue( hysysCondenser.MassEntrainment.Value, DefaultUnit.UnitsDic[UnitsBasis.SmallMassFlow]);
                     }
                     else if(percentEntrainmentRealVar.CanModify)
                     {
                         percentEntrainmentRealVar.Erase();
-                        condenserCreated.MassEntrainment.SetValue((double)hysysCondenser.MassEntrainment.Value, DefaultUnit.UnitsDic[UnitsBasis.SmallMassFlow]);
+                        condenserCreated.MassEntrainment.SetValue(hysysCondenser.MassEntrainment.Value, DefaultUnit.UnitsDic[UnitsBasis.SmallMassFlow]);
                     }
                     CommonHelper.ResourceCleaner.ReleaseComObjectHelper(ref percentEntrainmentRealVar);
                 }

@@ -61,19 +61,19 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     // or erasable before outlet pressure is set.
                     if (HYSYSRealVariableHelper.IsEmpty(deltaPRealVar))
                     {
-                        outletStream.Pressure.SetValue((double)hysysCooler.OutletP.Value, DefaultUnit.UnitsDic[UnitsBasis.Pressure]);
+                        outletStream.Pressure.SetValue(hysysCooler.OutletP.Value, DefaultUnit.UnitsDic[UnitsBasis.Pressure]);
                     }
                     else if (deltaPRealVar.CanModify)
                     {
                         deltaPRealVar.Erase();
-                        outletStream.Pressure.SetValue((double)hysysCooler.OutletP.Value, DefaultUnit.UnitsDic[UnitsBasis.Pressure]);
+                        outletStream.Pressure.SetValue(hysysCooler.OutletP.Value, DefaultUnit.UnitsDic[UnitsBasis.Pressure]);
                     }
 
                     CommonHelper.ResourceCleaner.ReleaseComObjectHelper(ref deltaPRealVar);
                 }
 
                 if (hysysCooler.DeltaT.HasValue)
-                    coolerCreated.PutDeltaTValue(-(double)hysysCooler.DeltaT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
+                    coolerCreated.PutDeltaTValue(-hysysCooler.DeltaT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
                 if (hysysCooler.OutletT.HasValue && outletStream != null)
                 {
                     var deltaTRealVar = coolerCreated.DeltaT;
@@ -81,12 +81,12 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     // outlet temperature wins when both exist.
                     if (HYSYSRealVariableHelper.IsEmpty(deltaTRealVar))
                     {
-                        outletStream.Temperature.SetValue((double)hysysCooler.OutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
+                        outletStream.Temperature.SetValue(hysysCooler.OutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
                     }
                     else if (deltaTRealVar.CanModify)
                     {
                         deltaTRealVar.Erase();
-                        outletStream.Temperature.SetValue((double)hysysCooler.OutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
+                        outletStream.Temperature.SetValue(hysysCooler.OutletT.Value, DefaultUnit.UnitsDic[UnitsBasis.Temperature]);
                     }
 
                     CommonHelper.ResourceCleaner.ReleaseComObjectHelper(ref deltaTRealVar);

@@ -90,7 +90,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
 			if (hysysReducingGasGenerator.BurnStoichiometry.HasValue)
             {
                 // The imported fraction is scaled to a percentage, so 0.25 becomes 25 %.
-                reducingGasGenerator.BurnStoich.SetValue(((double)hysysReducingGasGenerator.BurnStoichiometry.Value * 100), HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
+                reducingGasGenerator.BurnStoich.SetValue(hysysReducingGasGenerator.BurnStoichiometry.Value * 100, HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
             }
             else
             {
@@ -107,7 +107,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 // ratio is already present is left untouched.
                 if (hysysReducingGasGenerator.SteamToFuelRatioMole.HasValue)
                 {
-                    reducingGasGenerator.SteamMoleRatio.SetValue(((double)hysysReducingGasGenerator.SteamToFuelRatioMole.Value * 100), HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
+                    reducingGasGenerator.SteamMoleRatio.SetValue(hysysReducingGasGenerator.SteamToFuelRatioMole.Value * 100, HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
                 }
 
             }
@@ -116,7 +116,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
             {
                 if (hysysReducingGasGenerator.StreamToFuelRatioMass.HasValue)
                 {
-                    reducingGasGenerator.SteamMassRatio.SetValue(((double)hysysReducingGasGenerator.StreamToFuelRatioMass.Value * 100), HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
+                    reducingGasGenerator.SteamMassRatio.SetValue(hysysReducingGasGenerator.StreamToFuelRatioMass.Value * 100, HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
                 }
             }
             

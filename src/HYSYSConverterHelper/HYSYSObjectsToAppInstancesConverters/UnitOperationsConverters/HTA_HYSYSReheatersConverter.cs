@@ -58,7 +58,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
 				{
                     // Unlike the reducing gas generator, the value is passed without scaling by
                     // 100.
-                    firedReheaterSulSim.BurnStoich.SetValue(((double)hySysFiredReheater.BurnStoichiometry.Value), HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
+                    firedReheaterSulSim.BurnStoich.SetValue(hySysFiredReheater.BurnStoichiometry.Value, HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
 				}
                 else
                 {
