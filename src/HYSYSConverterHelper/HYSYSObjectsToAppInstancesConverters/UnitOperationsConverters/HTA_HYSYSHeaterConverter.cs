@@ -33,8 +33,8 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 heater = _sruFlowsheet.Operations.Add( hysysHeater.Name.Trim() , "HeaterOpObject") as HeaterOp;
                 if (heater != null)
                 {
-                    heater.FeedStream = GetMaterialStream((hysysHeater as HYSYSHeater).Inlet.Name);
-                    var productstream = GetMaterialStream((hysysHeater as HYSYSHeater).Outlet.Name);
+                    heater.FeedStream = GetMaterialStream(hysysHeater.Inlet.Name);
+                    var productstream = GetMaterialStream(hysysHeater.Outlet.Name);
 
                     // A new energy stream is always created, because the case supplies no energy
                     // stream name.

@@ -78,11 +78,12 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
         }
 
         /// <summary>
-        /// The explicit cast is redundant, because the parameter is already a HYSYSFiredReheater.
+        /// Unrecognised burn types fall back to AcidGasOrder; the reducing gas generator's mapping
+        /// falls back to Equilibrium instead.
         /// </summary>
         private sruBurnTypeEnum_enum GetFiredReheaterBurnTypeEnum(HYSYSFiredReheater hysysFiredReheater)
         {
-            switch (((HYSYSFiredReheater)hysysFiredReheater).BurnType)
+            switch (hysysFiredReheater.BurnType)
             {
                 case BurnType.NONE:
                     return sruBurnTypeEnum_enum.Equilibrium;
