@@ -113,8 +113,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 catalyticConv.OverrideOutlet.SetValue(1);
                 if (hysysCatalyticConverter.Compositions != null)
                 {
-                    var matflexvar = catalyticConv.ComponentSpecFraction;
-                    MatchHYSYSStreamComposition(hysysCatalyticConverter.Compositions, matflexvar);
+                    MatchHYSYSStreamComposition(hysysCatalyticConverter.Compositions, catalyticConv.ComponentSpecFraction);
                 }
             }
 

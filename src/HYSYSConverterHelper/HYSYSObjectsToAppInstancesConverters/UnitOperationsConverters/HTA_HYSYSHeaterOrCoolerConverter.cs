@@ -111,8 +111,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
 
                 if (heater == null)
                 {
-                    isCreated = false;
-                    return isCreated;
+                    return false;
                 }
 
                 // The note count taken here is never read afterwards.
@@ -202,8 +201,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 cooler = this._sruFlowsheet.UnitOperations.Add(data.Name.Trim(), "CoolerOpObject") as Belnelia.HYSYS.CoolerOp;
                 if (cooler == null)
                 {
-                    isCreated = false;
-                    return isCreated;
+                    return false;
                 }
 
                 cooler.FeedStream = inlet;

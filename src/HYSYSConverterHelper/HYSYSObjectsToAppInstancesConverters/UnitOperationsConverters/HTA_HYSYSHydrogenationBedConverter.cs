@@ -37,8 +37,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
 
             if (hysysHydrogenationBed != null)
             {
-                bool result = SetupHydrogenationBed(hysysHydrogenationBed);
-                if (result)
+                if (SetupHydrogenationBed(hysysHydrogenationBed))
                 {
                     retVal = ConversionStatus.Success;
                     conversionMessage = string.Format(SulsimConverterResources.SulsimConverter_Success, hysysObjectData.Name);

@@ -290,8 +290,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
 
             if (hysysSingleChamberReactionFurnace.Compositions != null)
             {
-                var sulsimComponentMolarFraction = sruRF.ComponentMolarFraction;
-                this.MatchHYSYSStreamComposition(hysysSingleChamberReactionFurnace.Compositions, sulsimComponentMolarFraction);
+                this.MatchHYSYSStreamComposition(hysysSingleChamberReactionFurnace.Compositions, sruRF.ComponentMolarFraction);
             }
 
 

@@ -133,10 +133,9 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     false, PermissibleColor.NotSupprting, true, true);
             }
 
-            var conversionStatus = ConversionStatus.Success;
             // The success text goes before any burn type warning built above, which is kept.
             conversionMessage = string.Format(CommonHelper.SulsimConverterResources.SulsimConverter_Success, hysysReducingGasGenerator.Name) + conversionMessage;
-            return conversionStatus;
+            return ConversionStatus.Success;
         }
 
         /// <summary>
