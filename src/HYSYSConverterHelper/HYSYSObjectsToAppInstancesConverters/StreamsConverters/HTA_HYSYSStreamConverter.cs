@@ -23,13 +23,13 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.StreamsConve
         #region public methods
         public ConversionStatus ConvertHYSYSObjectToAppInstance(HYSYSDataBase hysysObjectData, out string conversionMessage)
         {
-            ConversionStatus resultFlag = ConversionStatus.NotStarted;
+            ConversionStatus conversionStatus = ConversionStatus.NotStarted;
             conversionMessage = "";
             _hysysStream = hysysObjectData as HYSYSStream;
             // A failed setup is reported with the status and message from SetupStream.
-            if (!SetupStream(out resultFlag, out conversionMessage))
+            if (!SetupStream(out conversionStatus, out conversionMessage))
             {
-                return resultFlag;
+                return conversionStatus;
             }
             conversionMessage = "\r\n" + string.Format(SulsimConverterResources.SulsimConverter_Stream_Success, _hysysStream.Name);
             return ConversionStatus.Success;
@@ -133,12 +133,12 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.StreamsConve
         private int GetHysysComponentIndex(Belnelia.HYSYS.Components comps, string compname)
         {
             // Returns -1 when the name is absent. The match is exact and case-sensitive.
-            var HYSYSCompIndex = -1;
+            var index = -1;
             if (((string[])comps.Names).Contains(compname))
             {
-                HYSYSCompIndex = comps[compname];
+                index = comps[compname];
             }
-            return HYSYSCompIndex;
+            return index;
         }
         private void SetWaterCompositionToOne(HYSYSStream hysysStream)
         {

@@ -39,11 +39,11 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                 return ConversionStatus.Failed;
             }
 
-            var _hysysReactionFurnace = hysysObjectData as HYSYSReactionFurnaceBase;
+            var hysysReactionFurnace = hysysObjectData as HYSYSReactionFurnaceBase;
 
-            if (_hysysReactionFurnace is HYSYSSingleChamberReactionFurnace)
+            if (hysysReactionFurnace is HYSYSSingleChamberReactionFurnace)
             {
-                var singleChamber = _hysysReactionFurnace as HYSYSSingleChamberReactionFurnace;
+                var singleChamber = hysysReactionFurnace as HYSYSSingleChamberReactionFurnace;
                 // The operation type string chooses the single-chamber furnace. The imported name
                 // becomes the operation name.
                 Belnelia.HYSYS.SRURF sruRF = _sruFlowsheet.Operations.Add(singleChamber.Name, "SRURFSingleChamber");
@@ -99,9 +99,9 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
 
                 }
             }
-            else if (_hysysReactionFurnace is HYSYSTwoChamberReactionFurnace)
+            else if (hysysReactionFurnace is HYSYSTwoChamberReactionFurnace)
             {
-                var twoChamber = _hysysReactionFurnace as HYSYSTwoChamberReactionFurnace;
+                var twoChamber = hysysReactionFurnace as HYSYSTwoChamberReactionFurnace;
                 // The operation type string chooses the two-chamber furnace, which has a secondary
                 // feed into chamber 2.
                 Belnelia.HYSYS.SRURF sruRF = _sruFlowsheet.Operations.Add(twoChamber.Name, "SRURFTwoChamber");
@@ -385,9 +385,9 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
             var comps = _sruFlowsheet.FluidPackage.Components;
             int sulsimComponentCount = comps.Count;
             double[] molarfrac = new double[sulsimComponentCount];
-            foreach (var sloop in composition)
+            foreach (var component in composition)
             {
-                int index = GetHysysComponentIndex(comps, sloop.Key);
+                int index = GetHysysComponentIndex(comps, component.Key);
 
                 // Only a non-negative index from the fluid package is written. The upper check
                 // uses <=, so an index equal to the component count would pass here and then fall
@@ -397,7 +397,7 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     // The source composition is in percent while the flowsheet takes fractions, so
                     // 25.0 becomes 0.25. Components that are absent from the composition stay at 0
                     // in the array.
-                    molarfrac[index] = sloop.Value / (100.0);
+                    molarfrac[index] = component.Value / (100.0);
                 }
             }
 
