@@ -1,6 +1,5 @@
 using Belnelia.HYSYS;
 using CommonHelper;
-using HYSYSConverterHelper.SrubaseDataCreatorHelper;
 using HYSYSObjects;
 using HYSYSObjects.UnitOperations;
 using System;

@@ -5,7 +5,6 @@ using Belnelia.HYSYS;
 using CommonHelper;
 using HYSYSObjects;
 using HYSYSObjects.UnitOperations;
-using UpdateSulsimNodeHelper;
 
 namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperationsConverters
 {

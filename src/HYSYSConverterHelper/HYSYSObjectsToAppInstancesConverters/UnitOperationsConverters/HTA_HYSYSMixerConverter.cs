@@ -3,9 +3,7 @@ using Belnelia.HYSYS;
 using CommonHelper;
 using HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperationsConverters;
 using HYSYSObjects;
-using HYSYSObjects.HXCLibraryObjects.HYSYSShellAndTubeObjects;
 using HYSYSObjects.UnitOperations;
-using UpdateSulsimNodeHelper;
 
 namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperationsConverters
 {

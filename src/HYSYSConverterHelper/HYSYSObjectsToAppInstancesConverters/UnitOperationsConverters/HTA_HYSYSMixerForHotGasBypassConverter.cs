@@ -2,7 +2,6 @@ using System;
 using Belnelia.HYSYS;
 using CommonHelper;
 using HYSYSObjects.UnitOperations;
-using UpdateSulsimNodeHelper;
 using HYSYSObjects;
 
 namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperationsConverters

@@ -1,8 +1,6 @@
 using CommonHelper;
-using CommonHelper.MessageOpreation;
 
 using HYSYSObjects;
-using HYSYSObjects.Stream;
 using HYSYSObjects.UnitOperations;
 
 using System;
