@@ -4,8 +4,6 @@ using CommonHelper;
 
 using HYSYSObjects;
 using HYSYSObjects.UnitOperations;
-using HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperationsConverters;
-
 
 namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperationsConverters
 {

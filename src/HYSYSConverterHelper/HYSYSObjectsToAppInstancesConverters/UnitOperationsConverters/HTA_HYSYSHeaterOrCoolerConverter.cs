@@ -2,9 +2,6 @@ using System;
 
 using CommonHelper;
 
-using HYSYSConverterHelper;
-using HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperationsConverters;
-
 using HYSYSObjects;
 using HYSYSObjects.UnitOperations;
 

@@ -5,7 +5,6 @@ using Belnelia.HYSYS;
 using CommonHelper;
 
 using HYSYSObjects;
-using HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperationsConverters;
 using HYSYSObjects.UnitOperations;
 
 namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperationsConverters

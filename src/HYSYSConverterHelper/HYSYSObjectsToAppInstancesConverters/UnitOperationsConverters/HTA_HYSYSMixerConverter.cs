@@ -1,7 +1,6 @@
 using System;
 using Belnelia.HYSYS;
 using CommonHelper;
-using HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperationsConverters;
 using HYSYSObjects;
 using HYSYSObjects.UnitOperations;
 
