@@ -111,9 +111,6 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
                     return false;
                 }
 
-                // The note count taken here is never read afterwards.
-                var heaterCount = data.ConversionNotes.Count;
-
                 heater.FeedStream = inlet;
                 heater.ProductStream = outlet;
                 heater.EnergyStream = this.CreateEnergyStream(NameGenerator.GenerateEnergyStreamName());
