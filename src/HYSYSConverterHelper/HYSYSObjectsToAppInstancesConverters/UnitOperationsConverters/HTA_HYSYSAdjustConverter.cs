@@ -43,8 +43,8 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
 
             // The operation is added to the live flowsheet before any property is validated, so a
             // later failure leaves it in place.
-            dynamic adjCheckObject = _sruFlowsheet.Add(hysysAdjust.Name, "AdjustObject");
-            AdjustOp adjustCreated = adjCheckObject;
+            dynamic addedOperation = _sruFlowsheet.Add(hysysAdjust.Name, "AdjustObject");
+            AdjustOp adjustCreated = addedOperation;
 
             // Set adjusted variable.
             RealVariable adjustedRealVariable = null;
