@@ -30,22 +30,22 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
 			var reducingGasGenerator = (SRUReducingGasGenerator)(_sruFlowsheet.Operations.Add(hysysReducingGasGenerator.Name, "SRUReducingGasGenerator"));
 
             // Create all the streams in the flowsheet 
-			var feedStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hysysReducingGasGenerator.InletGas.Name));
+			var feedStream = _sruFlowsheet.Streams.Add(hysysReducingGasGenerator.InletGas.Name);
 			// The product, fuel and air streams are dereferenced without null checks, so each of
 			// them is required; only the hydrogen and steam streams are optional.
-			var productStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hysysReducingGasGenerator.OutletGas.Name));
-			var fuelStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hysysReducingGasGenerator.Fuel.Name));
-			var airStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hysysReducingGasGenerator.Air.Name));
+			var productStream = _sruFlowsheet.Streams.Add(hysysReducingGasGenerator.OutletGas.Name);
+			var fuelStream = _sruFlowsheet.Streams.Add(hysysReducingGasGenerator.Fuel.Name);
+			var airStream = _sruFlowsheet.Streams.Add(hysysReducingGasGenerator.Air.Name);
 			ProcessStream hydrogenStream = null;
             if (hysysReducingGasGenerator.Hydrogen != null)
             {
-                hydrogenStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hysysReducingGasGenerator.Hydrogen.Name));
+                hydrogenStream = _sruFlowsheet.Streams.Add(hysysReducingGasGenerator.Hydrogen.Name);
             }
 
             ProcessStream steamStream = null;
 			if (hysysReducingGasGenerator.Steam != null)
 			{
-				steamStream = (ProcessStream)(_sruFlowsheet.Streams.Add(hysysReducingGasGenerator.Steam.Name));
+				steamStream = _sruFlowsheet.Streams.Add(hysysReducingGasGenerator.Steam.Name);
 			}
 
 			// Connect the feed stream with process stream
