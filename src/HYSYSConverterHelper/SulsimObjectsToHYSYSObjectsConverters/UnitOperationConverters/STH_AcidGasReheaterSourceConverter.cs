@@ -1,11 +1,9 @@
 using System;
 using SulsimObjects;
-using SulsimObjects.Templates;
 using HYSYSObjects;
 using HYSYSObjects.UnitOperations;
 
 using CommonHelper;
-using HYSYSObjects.Templates;
 
 namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperationConverters
 {

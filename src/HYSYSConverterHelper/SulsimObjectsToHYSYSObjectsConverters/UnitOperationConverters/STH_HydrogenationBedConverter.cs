@@ -6,7 +6,6 @@ using VariableHelper = CommonHelper.VariableHelper;
 using SulsimHelper = CommonHelper.SulsimConvertHelper;
 
 using CommonHelper;
-using CommonHelper.SequenceFunctionNameDefine;
 
 namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperationConverters
 {

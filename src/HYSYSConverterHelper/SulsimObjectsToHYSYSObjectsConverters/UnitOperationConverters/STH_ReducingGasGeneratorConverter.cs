@@ -195,7 +195,7 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                 switch (sulsimReducingGasGenerator.MassSteamFuelRatioOrOthers.Type)
                 {
                     case SulsimSpecificationType.MassSteamFuelRatio:
-                        hysysReducingGasGenerator.StreamToFuelRatioMass = sulsimReducingGasGenerator.MassSteamFuelRatioOrOthers.Value;
+                        hysysReducingGasGenerator.SteamToFuelRatioMass = sulsimReducingGasGenerator.MassSteamFuelRatioOrOthers.Value;
                         break;
 
                     case SulsimSpecificationType.MolSteamFuelRatio:

@@ -1,9 +1,7 @@
-using CommonHelper.SulsimObjectHelpers;
 using CommonHelper;
 using HYSYSObjects;
 using HYSYSObjects.UnitOperations;
 using SulsimObjects;
-using SulsimObjects.SulfurObjects;
 using System;
 using System.Collections.Generic;
 using System.Linq;
