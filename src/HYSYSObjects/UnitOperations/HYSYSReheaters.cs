@@ -63,7 +63,7 @@ namespace HYSYSObjects.UnitOperations
         /// <summary>
         /// Steam to fuel ratio, mass basis.
         /// </summary>
-        public double? StreamToFuelRatioMass { get; set; }
+        public double? SteamToFuelRatioMass { get; set; }
 
         /// <summary>
         /// Steam to fuel ratio, mole basis.

@@ -114,9 +114,9 @@ namespace HYSYSConverterHelper.HYSYSObjectsToAppInstancesConverters.UnitOperatio
             
             if (hysysReducingGasGenerator.Steam != null)
             {
-                if (hysysReducingGasGenerator.StreamToFuelRatioMass.HasValue)
+                if (hysysReducingGasGenerator.SteamToFuelRatioMass.HasValue)
                 {
-                    reducingGasGenerator.SteamMassRatio.SetValue(hysysReducingGasGenerator.StreamToFuelRatioMass.Value * 100, HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
+                    reducingGasGenerator.SteamMassRatio.SetValue(hysysReducingGasGenerator.SteamToFuelRatioMass.Value * 100, HYSYSObjects.DefaultUnit.UnitsDic[UnitsBasis.PERCENTAGE_2_DECIMALS]);
                 }
             }
             
