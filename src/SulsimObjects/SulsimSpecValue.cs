@@ -49,7 +49,7 @@ namespace SulsimObjects
         /// <summary>
         /// SULSIM_EXPLICIT (= ValueTypes.Value): temperature rise; otherwise outlet temperature.
         /// </summary>
-        public SulsimSpecValue TemperatureRiseOrOutletPressure { get; } = new SulsimSpecValue();
+        public SulsimSpecValue TemperatureRiseOrOutletTemperature { get; } = new SulsimSpecValue();
     }
 
     /// <summary>

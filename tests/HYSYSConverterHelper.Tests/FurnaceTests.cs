@@ -35,7 +35,7 @@ namespace HYSYSConverterHelper.Tests
             Spec(rfe.EquipmentData.ResidenceTimeOrVolume, VT.SULSIM_FIXED, 20);
             rfe.AirPreheaterData.IsAirPreheated = true;
             Spec(rfe.AirPreheaterData.PressureDropOrOutletPressure, VT.SULSIM_EXPLICIT, 0.01);
-            Spec(rfe.AirPreheaterData.TemperatureRiseOrOutletPressure, VT.SULSIM_FIXED, 500);
+            Spec(rfe.AirPreheaterData.TemperatureRiseOrOutletTemperature, VT.SULSIM_FIXED, 500);
 
             var rft = Furnace(c, new SulsimThermodynamicReactionFurnace("RFT"));
             Spec(rft.ControlledAirOrOthers, VT.SULSIM_FIXED_MOLARFLOW, 250);

@@ -103,7 +103,7 @@ namespace HYSYSConverterHelper.Tests
             Spec(so1.OxygenAsO2ExitOrAirFlowMolarOrOthers, 0, 0.005);
             so1.AirPreheaterData.IsAirPreheated = true;
             Spec(so1.AirPreheaterData.PressureDropOrOutletPressure, 0, 0.005);
-            Spec(so1.AirPreheaterData.TemperatureRiseOrOutletPressure, 0, 50);
+            Spec(so1.AirPreheaterData.TemperatureRiseOrOutletTemperature, 0, 50);
             var so2 = c.Add(new SulsimSelectiveOxidationConverter("SO2"));
             Spec(so2.OxygenAsO2ExitOrAirFlowMolarOrOthers, ValueTypes.MolarFlow, 20);
             var hb1 = c.Add(new SulsimHydrogenationBed("HB1"));

@@ -391,13 +391,13 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
 
                 // A Value is a temperature rise. Any other type sets the heater outlet temperature
                 // directly, with no unit conversion.
-                if (sulsimSelectiveOxidationConverter.AirPreheaterData.TemperatureRiseOrOutletPressure.Type == ValueTypes.Value)
+                if (sulsimSelectiveOxidationConverter.AirPreheaterData.TemperatureRiseOrOutletTemperature.Type == ValueTypes.Value)
                 {
-                    heater.DeltaT = sulsimSelectiveOxidationConverter.AirPreheaterData.TemperatureRiseOrOutletPressure.Value;
+                    heater.DeltaT = sulsimSelectiveOxidationConverter.AirPreheaterData.TemperatureRiseOrOutletTemperature.Value;
                 }
                 else
                 {
-                    heater.Outlet.Temperature = sulsimSelectiveOxidationConverter.AirPreheaterData.TemperatureRiseOrOutletPressure.Value;
+                    heater.Outlet.Temperature = sulsimSelectiveOxidationConverter.AirPreheaterData.TemperatureRiseOrOutletTemperature.Value;
                 }
             }
 

@@ -662,15 +662,15 @@ namespace HYSYSConverterHelper.SulsimObjectsToHYSYSObjectsConverters.UnitOperati
                     newHeater.Outlet.Pressure = sulsimReactionFurnaceBase.ConvertToAbsolutePressure(sulsimReactionFurnaceBase.AirPreheaterData.PressureDropOrOutletPressure.Value);
                 }
 
-                if (sulsimReactionFurnaceBase.AirPreheaterData.TemperatureRiseOrOutletPressure.Type == VariableValueType.SULSIM_EXPLICIT)
+                if (sulsimReactionFurnaceBase.AirPreheaterData.TemperatureRiseOrOutletTemperature.Type == VariableValueType.SULSIM_EXPLICIT)
                 {
-                    newHeater.DeltaT = sulsimReactionFurnaceBase.AirPreheaterData.TemperatureRiseOrOutletPressure.Value;
+                    newHeater.DeltaT = sulsimReactionFurnaceBase.AirPreheaterData.TemperatureRiseOrOutletTemperature.Value;
                 }
                 else
                 {
                     // A non-explicit value is written straight to the heater outlet temperature
                     // with no unit conversion; an explicit value is a temperature rise.
-                    newHeater.Outlet.Temperature = sulsimReactionFurnaceBase.AirPreheaterData.TemperatureRiseOrOutletPressure.Value;
+                    newHeater.Outlet.Temperature = sulsimReactionFurnaceBase.AirPreheaterData.TemperatureRiseOrOutletTemperature.Value;
                 }
             }
 
