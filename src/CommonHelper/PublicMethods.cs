@@ -11,53 +11,7 @@ namespace CommonHelper
         /// The Sulsim components in Sulsim order (index 11 is water). The names are the composition
         /// keys of the intermediate data objects and the component names of the simulation case.
         /// </summary>
-        private static readonly string[] _componentNames =
-        {
-            "S1_Vapor",
-            "S2_Vapor",
-            "S3_Vapor",
-            "S4_Vapor",
-            "S5_Vapor",
-            "S6_Vapor",
-            "S7_Vapor",
-            "S8_Vapor",
-            "S_Liquid",
-            "Nitrogen",
-            "Oxygen",
-            "H2O",
-            "H2S",
-            "SO2",
-            "CO2",
-            "COS",
-            "CS2",
-            "Hydrogen",
-            "Argon",
-            "CO",
-            "Methane",
-            "Ethane",
-            "Propane",
-            "n-Butane",
-            "i-Butane",
-            "n-Pentane",
-            "i-Pentane",
-            "n-Hexane",
-            "n-Heptane",
-            "n-Octane",
-            "n-Nonane",
-            "n-Decane",
-            "Benzene",
-            "Toluene",
-            "m-Xylene",
-            "E-Benzene",
-            "M-Mercaptan",
-            "E-Mercaptan",
-            "nPMercaptan",
-            "nBMercaptan",
-            "1Pentanthiol",
-            "Methanol",
-            "Ammonia",
-            "HCN"
-        };
+        private static readonly string[] _componentNames = HYSYSConverterHelper.HYSYSObjectMappingHelper._names;
 
         /// <summary>
         /// Maps values in Sulsim component order to their component names. The dictionary holds

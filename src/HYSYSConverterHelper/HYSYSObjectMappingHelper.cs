@@ -159,7 +159,7 @@ namespace HYSYSConverterHelper
        /// Components rescaled when water changes; names must match the stream composition keys, or
        /// the lookup fails.
        /// </summary>
-       static string[] _names = 
+       internal static string[] _names = 
        {
         "S1_Vapor",
         "S2_Vapor",
